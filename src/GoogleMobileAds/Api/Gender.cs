@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    // Gender
+    public enum Gender
+    {
+        // Unknown
+        Unknown,
+        // Male
+        Male,
+        // Female
+        Female
+    }
+}
