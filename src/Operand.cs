@@ -1,17 +1,6 @@
 using System;
 
 /// <summary>
-/// 操作数类型
-/// </summary>
-public enum OperandType
-{
-    STRING,
-    DATE, 
-    NUMBER,
-    FUNC
-}
-
-/// <summary>
 /// 计算表达式中的操作数
 /// </summary>
 public class Operand

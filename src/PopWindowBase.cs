@@ -159,7 +159,7 @@ public class PopWindowBase : GameBase
     /// <summary>
     /// Same behaviour as the Button overload, for UIButton.
     /// </summary>
-    protected void AddBtnLsnOnCloseOnce(UIButton button, UnityAction onClose, bool showTransition)
+    protected void AddBtnLsnOnCloseOnce(UIButton button, UnityAction onClose, bool showTransition = false)
     {
         button.onClick.AddListener(() =>
         {

@@ -267,7 +267,7 @@ public class UIRoot : MonoBehaviour
         }
     }
 
-    public void ShowHandTipClick(Vector2 position, float duration)
+    public void ShowHandTipClick(Vector2 position, float duration = 0)
     {
         m_HandTip.transform.position = position;
         m_HandTip.gameObject.SetActive(true);

@@ -1,0 +1,509 @@
+// Stand-in for Unity's assets and their loading: Sprite, Texture2D, AudioClip, Material, Shader, TextAsset,
+// AudioSource, AudioListener, Animator, AssetBundle (a folder of files under StreamingAssets/AssetBundles),
+// Resources (Assets/Resources/<path>.json), SceneManager, WWW (a real HTTP GET) and the Rendering enums.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        Texture2D() { }
+    }
+
+    public sealed class Sprite : Object
+    {
+        Sprite() { }
+        public Texture2D texture { get; internal set; }
+        public Rect rect { get { return new Rect(0, 0, 0, 0); } }
+    }
+
+    public sealed class AudioClip : Object
+    {
+        AudioClip() { }
+        public float length { get { return 0f; } }
+    }
+
+    public class TextAsset : Object
+    {
+        string m_Text;
+
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { m_Text = text; }
+
+        public string text { get { return m_Text; } }
+        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_Text); } }
+        public override string ToString() { return m_Text; }
+    }
+
+    public sealed class Shader : Object
+    {
+        Shader() { }
+        public static Shader Find(string name) { return new Shader { name = name }; }
+        public static int PropertyToID(string name) { return name.GetHashCode(); }
+    }
+
+    /// <summary>A material keeps its shader (and takes the shader's name) and the values set on it.</summary>
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
+
+        Material() { }
+
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+            name = shader != null ? shader.name : "";
+        }
+
+        public Material(Material source)
+        {
+            shader = source.shader;
+            name = source.name;
+            m_Values = new Dictionary<string, object>(source.m_Values);
+        }
+
+        public Shader shader { get; set; }
+        public Color color { get; set; } = Color.white;
+        public int renderQueue { get; set; }
+        public Texture mainTexture { get; set; }
+
+        public void SetInt(string name, int value) { m_Values[name] = value; }
+        public void SetFloat(string name, float value) { m_Values[name] = value; }
+        public void SetColor(string name, Color value) { m_Values[name] = value; }
+        public void SetTexture(string name, Texture value) { m_Values[name] = value; }
+        public void SetPass(int pass) { }
+        public int GetInt(string name) { return m_Values.TryGetValue(name, out object v) && v is int i ? i : 0; }
+        public float GetFloat(string name) { return m_Values.TryGetValue(name, out object v) && v is float f ? f : 0f; }
+        public void EnableKeyword(string keyword) { }
+        public void DisableKeyword(string keyword) { }
+    }
+
+    /// <summary>Keeps clip, loop and playing state; PlayOneShot records the clip.</summary>
+    public sealed class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public bool loop { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public float volume { get; set; } = 1f;
+        public bool mute { get; set; }
+        public bool isPlaying { get; private set; }
+        public AudioClip lastOneShot { get; private set; }
+
+        void OnEnable()
+        {
+            if (playOnAwake && clip)
+            {
+                Play();
+            }
+        }
+
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
+    }
+
+    public sealed class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string m_Name;
+        public float length { get { return 0f; } }
+        public float normalizedTime { get { return 1f; } }
+        public bool IsName(string name) { return m_Name == name; }
+    }
+
+    /// <summary>No clips exist: Play records the state, and every state has length 0.</summary>
+    public sealed class Animator : Behaviour
+    {
+        public string currentState { get; private set; }
+        public float speed { get; set; } = 1f;
+
+        public void Play(string stateName) { currentState = stateName; }
+        public void Play(string stateName, int layer) { currentState = stateName; }
+        public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
+        public void SetTrigger(string name) { }
+        public void ResetTrigger(string name) { }
+        public void SetBool(string name, bool value) { }
+        public void SetInteger(string name, int value) { }
+        public void SetFloat(string name, float value) { }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Name = currentState }; }
+    }
+
+    public sealed class AssetBundleManifest : Object
+    {
+        public string[] GetAllAssetBundles() { return Array.Empty<string>(); }
+        public string[] GetAllDependencies(string assetBundleName) { return Array.Empty<string>(); }
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        internal AssetBundle m_Bundle;
+        public AssetBundle assetBundle { get { return isDone ? m_Bundle : null; } }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        internal Object m_Asset;
+        public Object asset { get { return isDone ? m_Asset : null; } }
+        public Object[] allAssets { get { return asset != null ? new[] { asset } : Array.Empty<Object>(); } }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object m_Asset;
+        public Object asset { get { return isDone ? m_Asset : null; } }
+    }
+
+    /// <summary>A bundle is a folder of asset files; the manifest bundle is the one named like its parent folder.</summary>
+    public sealed class AssetBundle : Object
+    {
+        string m_Path;
+        Object m_MainAsset;
+        readonly Dictionary<string, Object> m_Loaded = new Dictionary<string, Object>();
+
+        AssetBundle() { }
+
+        public Object mainAsset { get { return m_MainAsset; } }
+
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (!Directory.Exists(path) && !File.Exists(path))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            AssetBundle b = new AssetBundle { m_Path = path, name = Path.GetFileName(path) };
+            string parent = Path.GetFileName(Path.GetDirectoryName(path));
+            if (string.Equals(b.name, parent, StringComparison.OrdinalIgnoreCase))
+            {
+                b.m_MainAsset = new AssetBundleManifest { name = "AssetBundleManifest" };
+            }
+            return b;
+        }
+
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
+        {
+            return new AssetBundleCreateRequest { m_Bundle = LoadFromFile(path) };
+        }
+
+        public bool Contains(string name) { return FindFile(name) != null; }
+
+        string FindFile(string name)
+        {
+            if (!Directory.Exists(m_Path))
+            {
+                return null;
+            }
+            foreach (string f in Directory.GetFiles(m_Path))
+            {
+                if (string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase))
+                {
+                    return f;
+                }
+            }
+            return null;
+        }
+
+        public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
+
+        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+
+        public Object LoadAsset(string name, Type type)
+        {
+            string key = type.FullName + "/" + name;
+            if (m_Loaded.TryGetValue(key, out Object found) && found)
+            {
+                return found;
+            }
+            string file = FindFile(name);
+            Object asset = file == null ? null : AssetFiles.Load(file, type);
+            if (asset != null)
+            {
+                m_Loaded[key] = asset;
+            }
+            return asset;
+        }
+
+        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
+        {
+            return new AssetBundleRequest { m_Asset = LoadAsset<T>(name) };
+        }
+
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            return new AssetBundleRequest { m_Asset = LoadAsset(name, type) };
+        }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects)
+            {
+                foreach (Object o in m_Loaded.Values)
+                {
+                    Engine.DestroyNow(o);
+                }
+            }
+            m_Loaded.Clear();
+            m_Destroyed = true;
+        }
+    }
+
+    /// <summary>Turns an asset file into an asset of the asked type.</summary>
+    internal static class AssetFiles
+    {
+        public static Object Load(string file, Type type)
+        {
+            string ext = Path.GetExtension(file).ToLowerInvariant();
+            string name = Path.GetFileNameWithoutExtension(file);
+            bool isJson = ext == ".json";
+            if (type == typeof(Object))
+            {
+                type = isJson && Path.GetFileName(Path.GetDirectoryName(file)) == "prefabs" ? typeof(GameObject)
+                    : isJson || ext == ".txt" ? typeof(TextAsset) : typeof(Sprite);
+            }
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (!isJson)
+                {
+                    return null;
+                }
+                GameObject go = ViewLoader.Load(file);
+                return type == typeof(GameObject) ? go : go.GetComponent(type);
+            }
+            if (type == typeof(TextAsset))
+            {
+                return isJson || ext == ".txt" || ext == ".bytes" ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                ScriptableObject so = ScriptableObject.CreateInstance(type);
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+                so.name = name;
+                return so;
+            }
+            return Placeholder(type, name);
+        }
+
+        /// <summary>A blank asset of that name (the art is missing).</summary>
+        public static Object Placeholder(Type type, string name)
+        {
+            if (type == typeof(Material))
+            {
+                return new Material(Shader.Find(name));
+            }
+            if (type.IsAbstract || type == typeof(Object))
+            {
+                type = typeof(Sprite);
+            }
+            Object o = (Object)Activator.CreateInstance(type, true);
+            o.name = name;
+            return o;
+        }
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+
+        static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
+
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+
+        public static Object Load(string path, Type type)
+        {
+            string key = type.FullName + "/" + path;
+            if (s_Loaded.TryGetValue(key, out Object found) && found)
+            {
+                return found;
+            }
+            string file = Path.Combine(Root, path + ".json");
+            if (!File.Exists(file))
+            {
+                file = Path.Combine(Root, path + ".txt");
+                if (!File.Exists(file))
+                {
+                    return null;
+                }
+            }
+            Object asset = AssetFiles.Load(file, type == typeof(Object) ? typeof(TextAsset) : type);
+            if (asset != null)
+            {
+                s_Loaded[key] = asset;
+            }
+            return asset;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            List<T> list = new List<T>();
+            string dir = Path.Combine(Root, path);
+            if (Directory.Exists(dir))
+            {
+                List<string> files = new List<string>(Directory.GetFiles(dir, "*.json", SearchOption.AllDirectories));
+                files.Sort(StringComparer.Ordinal);
+                foreach (string f in files)
+                {
+                    string rel = Path.GetRelativePath(Root, f);
+                    if (Load(rel.Substring(0, rel.Length - 5).Replace('\\', '/'), typeof(T)) is T t)
+                    {
+                        list.Add(t);
+                    }
+                }
+            }
+            return list.ToArray();
+        }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { m_Asset = Load<T>(path) }; }
+
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+    }
+
+    /// <summary>A real HTTP GET (HttpClient honours http_proxy), run on a pool thread from the constructor.</summary>
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
+
+        volatile bool m_Done;
+        byte[] m_Bytes = Array.Empty<byte>();
+        string m_Error;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            Task.Run(async () =>
+            {
+                try
+                {
+                    using (HttpResponseMessage resp = await s_Client.GetAsync(url))
+                    {
+                        m_Bytes = await resp.Content.ReadAsByteArrayAsync();
+                        if (!resp.IsSuccessStatusCode)
+                        {
+                            m_Error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    m_Error = e.InnerException != null ? e.InnerException.Message : e.Message;
+                }
+                m_Done = true;
+            });
+        }
+
+        public string url { get; }
+        public bool isDone { get { return m_Done; } }
+        public float progress { get { return m_Done ? 1f : 0f; } }
+        public string error { get { return m_Done ? m_Error : null; } }
+        public byte[] bytes { get { return m_Done ? m_Bytes : Array.Empty<byte>(); } }
+        public string text { get { return m_Done ? System.Text.Encoding.UTF8.GetString(m_Bytes) : ""; } }
+        public override bool keepWaiting { get { return !m_Done; } }
+        public void Dispose() { }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode
+    {
+        Single,
+        Additive
+    }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+    }
+
+    /// <summary>There are no scene files: loading a scene in Single mode only clears the current scene.</summary>
+    public static class SceneManager
+    {
+        static string s_Active = "Main";
+
+        public static Scene GetActiveScene() { return new Scene { name = s_Active }; }
+
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            s_Active = sceneName;
+            if (mode == LoadSceneMode.Single)
+            {
+                Engine.UnloadScene();
+            }
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            return new AsyncOperation { m_Complete = () => LoadScene(sceneName, mode) };
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    /// <summary>Unity's newer web request; the game imports the namespace and uses WWW.</summary>
+    public class UnityWebRequest
+    {
+        public string url { get; set; }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum BlendMode
+    {
+        Zero = 0,
+        One = 1,
+        DstColor = 2,
+        SrcColor = 3,
+        OneMinusDstColor = 4,
+        SrcAlpha = 5,
+        OneMinusSrcColor = 6,
+        DstAlpha = 7,
+        OneMinusDstAlpha = 8,
+        SrcAlphaSaturate = 9,
+        OneMinusSrcAlpha = 10
+    }
+
+    public enum CullMode
+    {
+        Off = 0,
+        Front = 1,
+        Back = 2
+    }
+
+    public enum CompareFunction
+    {
+        Disabled = 0,
+        Never = 1,
+        Less = 2,
+        Equal = 3,
+        LessEqual = 4,
+        Greater = 5,
+        NotEqual = 6,
+        GreaterEqual = 7,
+        Always = 8
+    }
+}
