@@ -1,4 +1,4 @@
-// Stand-in for Unity's assets and their loading: Sprite, Texture2D, AudioClip, Material, Shader, TextAsset,
+// Stand-in for Unity's assets and their loading: Sprite, AudioClip, Material, Shader, TextAsset,
 // AudioSource, AudioListener, Animator, AssetBundle (a folder of files under StreamingAssets/AssetBundles),
 // Resources (Assets/Resources/<path>.json), SceneManager, WWW (a real HTTP GET) and the Rendering enums.
 using System;
@@ -9,29 +9,14 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class Texture : Object
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        Texture2D() { }
-    }
-
     public sealed class Sprite : Object
     {
         Sprite() { }
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get { return new Rect(0, 0, 0, 0); } }
     }
 
     public sealed class AudioClip : Object
     {
         AudioClip() { }
-        public float length { get { return 0f; } }
     }
 
     public class TextAsset : Object
@@ -42,7 +27,6 @@ namespace UnityEngine
         public TextAsset(string text) { m_Text = text; }
 
         public string text { get { return m_Text; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_Text); } }
         public override string ToString() { return m_Text; }
     }
 
@@ -50,7 +34,6 @@ namespace UnityEngine
     {
         Shader() { }
         public static Shader Find(string name) { return new Shader { name = name }; }
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     /// <summary>A material keeps its shader (and takes the shader's name) and the values set on it.</summary>
@@ -66,27 +49,10 @@ namespace UnityEngine
             name = shader != null ? shader.name : "";
         }
 
-        public Material(Material source)
-        {
-            shader = source.shader;
-            name = source.name;
-            m_Values = new Dictionary<string, object>(source.m_Values);
-        }
-
         public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
-        public int renderQueue { get; set; }
-        public Texture mainTexture { get; set; }
 
         public void SetInt(string name, int value) { m_Values[name] = value; }
         public void SetFloat(string name, float value) { m_Values[name] = value; }
-        public void SetColor(string name, Color value) { m_Values[name] = value; }
-        public void SetTexture(string name, Texture value) { m_Values[name] = value; }
-        public void SetPass(int pass) { }
-        public int GetInt(string name) { return m_Values.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public float GetFloat(string name) { return m_Values.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void EnableKeyword(string keyword) { }
-        public void DisableKeyword(string keyword) { }
     }
 
     /// <summary>Keeps clip, loop and playing state; PlayOneShot records the clip.</summary>
@@ -95,8 +61,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float volume { get; set; } = 1f;
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
         public AudioClip lastOneShot { get; private set; }
 
@@ -110,46 +74,31 @@ namespace UnityEngine
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
     }
 
     public sealed class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public struct AnimatorStateInfo
     {
         internal string m_Name;
         public float length { get { return 0f; } }
-        public float normalizedTime { get { return 1f; } }
-        public bool IsName(string name) { return m_Name == name; }
     }
 
     /// <summary>No clips exist: Play records the state, and every state has length 0.</summary>
     public sealed class Animator : Behaviour
     {
         public string currentState { get; private set; }
-        public float speed { get; set; } = 1f;
 
         public void Play(string stateName) { currentState = stateName; }
-        public void Play(string stateName, int layer) { currentState = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
-        public void SetTrigger(string name) { }
-        public void ResetTrigger(string name) { }
-        public void SetBool(string name, bool value) { }
-        public void SetInteger(string name, int value) { }
-        public void SetFloat(string name, float value) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Name = currentState }; }
     }
 
     public sealed class AssetBundleManifest : Object
     {
-        public string[] GetAllAssetBundles() { return Array.Empty<string>(); }
-        public string[] GetAllDependencies(string assetBundleName) { return Array.Empty<string>(); }
     }
 
     public class AssetBundleCreateRequest : AsyncOperation
@@ -159,13 +108,6 @@ namespace UnityEngine
     }
 
     public class AssetBundleRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-        public Object asset { get { return isDone ? m_Asset : null; } }
-        public Object[] allAssets { get { return asset != null ? new[] { asset } : Array.Empty<Object>(); } }
-    }
-
-    public class ResourceRequest : AsyncOperation
     {
         internal Object m_Asset;
         public Object asset { get { return isDone ? m_Asset : null; } }
@@ -203,8 +145,6 @@ namespace UnityEngine
             return new AssetBundleCreateRequest { m_Bundle = LoadFromFile(path) };
         }
 
-        public bool Contains(string name) { return FindFile(name) != null; }
-
         string FindFile(string name)
         {
             if (!Directory.Exists(m_Path))
@@ -222,8 +162,6 @@ namespace UnityEngine
         }
 
         public T LoadAsset<T>(string name) where T : Object { return LoadAsset(name, typeof(T)) as T; }
-
-        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
 
         public Object LoadAsset(string name, Type type)
         {
@@ -244,11 +182,6 @@ namespace UnityEngine
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
         {
             return new AssetBundleRequest { m_Asset = LoadAsset<T>(name) };
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            return new AssetBundleRequest { m_Asset = LoadAsset(name, type) };
         }
 
         public void Unload(bool unloadAllLoadedObjects)
@@ -326,8 +259,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
         public static Object Load(string path, Type type)
         {
             string key = type.FullName + "/" + path;
@@ -371,25 +302,21 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return new ResourceRequest { m_Asset = Load<T>(path) }; }
-
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
     /// <summary>A real HTTP GET (HttpClient honours http_proxy), run on a pool thread from the constructor.</summary>
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 
+        readonly Task m_Task;
         volatile bool m_Done;
         byte[] m_Bytes = Array.Empty<byte>();
         string m_Error;
 
         public WWW(string url)
         {
-            this.url = url;
-            Task.Run(async () =>
+            m_Task = Task.Run(async () =>
             {
                 try
                 {
@@ -410,14 +337,24 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; }
-        public bool isDone { get { return m_Done; } }
-        public float progress { get { return m_Done ? 1f : 0f; } }
-        public string error { get { return m_Done ? m_Error : null; } }
-        public byte[] bytes { get { return m_Done ? m_Bytes : Array.Empty<byte>(); } }
-        public string text { get { return m_Done ? System.Text.Encoding.UTF8.GetString(m_Bytes) : ""; } }
-        public override bool keepWaiting { get { return !m_Done; } }
-        public void Dispose() { }
+        /// <summary>
+        /// The first check waits for the reply (the request timeout bounds it), so that a run's frames do not
+        /// depend on how fast the machine answers.
+        /// </summary>
+        public bool isDone
+        {
+            get
+            {
+                if (!m_Done)
+                {
+                    m_Task.Wait(TimeSpan.FromSeconds(25));
+                }
+                return m_Done;
+            }
+        }
+        public string error { get { return isDone ? m_Error : null; } }
+        public string text { get { return isDone ? System.Text.Encoding.UTF8.GetString(m_Bytes) : ""; } }
+        public override bool keepWaiting { get { return !isDone; } }
     }
 }
 
@@ -429,23 +366,11 @@ namespace UnityEngine.SceneManagement
         Additive
     }
 
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     /// <summary>There are no scene files: loading a scene in Single mode only clears the current scene.</summary>
     public static class SceneManager
     {
-        static string s_Active = "Main";
-
-        public static Scene GetActiveScene() { return new Scene { name = s_Active }; }
-
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            s_Active = sceneName;
             if (mode == LoadSceneMode.Single)
             {
                 Engine.UnloadScene();
@@ -456,8 +381,6 @@ namespace UnityEngine.SceneManagement
         {
             return new AsyncOperation { m_Complete = () => LoadScene(sceneName, mode) };
         }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
     }
 }
 
@@ -466,7 +389,6 @@ namespace UnityEngine.Networking
     /// <summary>Unity's newer web request; the game imports the namespace and uses WWW.</summary>
     public class UnityWebRequest
     {
-        public string url { get; set; }
     }
 }
 
@@ -492,18 +414,5 @@ namespace UnityEngine.Rendering
         Off = 0,
         Front = 1,
         Back = 2
-    }
-
-    public enum CompareFunction
-    {
-        Disabled = 0,
-        Never = 1,
-        Less = 2,
-        Equal = 3,
-        LessEqual = 4,
-        Greater = 5,
-        NotEqual = 6,
-        GreaterEqual = 7,
-        Always = 8
     }
 }

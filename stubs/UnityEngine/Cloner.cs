@@ -58,8 +58,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.m_Name, true);
             go.m_ActiveSelf = src.m_ActiveSelf;
-            go.tag = src.tag;
-            go.layer = src.layer;
             map[src] = go;
             Transform st = src.transform, t = go.transform;
             map[st] = t;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: the scene's root objects, activation (Awake/OnEnable/OnDisable),
-// message dispatch by name (private methods too), the fixed 1/30 s frame (Start, physics, input, Update,
-// coroutines, LateUpdate, destruction at frame end) and timed calls.
+// message dispatch by name (private methods too) and the fixed 1/30 s frame (Start, physics, input, Update,
+// coroutines, LateUpdate, destruction at frame end).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +15,6 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> s_Roots = new List<GameObject>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
-        static readonly List<KeyValuePair<float, Action>> s_Timed = new List<KeyValuePair<float, Action>>();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         public static int FrameCount;
@@ -313,34 +312,11 @@ namespace UnityEngine
             s_DestroyQueue.Clear();
         }
 
-        // ---- time ----
-
-        public static void After(float seconds, Action action)
-        {
-            s_Timed.Add(new KeyValuePair<float, Action>(Time.time + seconds, action));
-        }
-
         /// <summary>Runs one frame of the player loop.</summary>
         public static void Frame()
         {
             FrameCount++;
             Time.Advance();
-
-            foreach (var t in s_Timed.ToArray())
-            {
-                if (t.Key <= Time.time)
-                {
-                    s_Timed.Remove(t);
-                    try
-                    {
-                        t.Value();
-                    }
-                    catch (Exception e)
-                    {
-                        Debug.LogException(e);
-                    }
-                }
-            }
 
             List<MonoBehaviour> behaviours = Behaviours();
             foreach (MonoBehaviour mb in behaviours)

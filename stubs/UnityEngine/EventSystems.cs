@@ -11,8 +11,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
@@ -27,50 +25,22 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject { get; set; }
-        public BaseRaycaster module;
-        public float distance;
-        public int index;
-        public int depth;
-        public int sortingOrder;
-        public Vector3 worldPosition;
-        public Vector2 screenPosition;
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public class BaseEventData
     {
-        readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
-        public GameObject selectedObject { get; set; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton
-        {
-            Left,
-            Right,
-            Middle
-        }
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
-        public Vector2 delta { get; set; }
-        public InputButton button { get; set; }
-        public int pointerId { get; set; }
-        public int clickCount { get; set; }
         public bool dragging { get; set; }
-        public bool eligibleForClick { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
-        public RaycastResult pointerPressRaycast { get; set; }
     }
 
     public class EventSystem : UIBehaviour
@@ -94,11 +64,6 @@ namespace UnityEngine.EventSystems
             }
             set { s_Current = value; }
         }
-
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
-        public bool IsPointerOverGameObject() { return Raycast(Input.mousePosition).Count > 0; }
-        public bool IsPointerOverGameObject(int pointerId) { return IsPointerOverGameObject(); }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
@@ -127,15 +92,7 @@ namespace UnityEngine.EventSystems
             var results = new List<RaycastResult>();
             for (int i = 0; i < hits.Count; i++)
             {
-                results.Add(new RaycastResult
-                {
-                    gameObject = hits[i].g.gameObject,
-                    index = i,
-                    depth = hits[i].index,
-                    sortingOrder = hits[i].order,
-                    screenPosition = point,
-                    worldPosition = point
-                });
+                results.Add(new RaycastResult { gameObject = hits[i].g.gameObject });
             }
             return results;
         }
@@ -217,12 +174,8 @@ namespace UnityEngine.EventSystems
             Vector2 pos = Input.mousePosition;
             if (Input.s_MouseDown)
             {
-                PointerEventData data = new PointerEventData(current) { position = pos, pressPosition = pos, eligibleForClick = true };
+                PointerEventData data = new PointerEventData(current) { position = pos, pressPosition = pos };
                 GameObject hit = TopHit(pos);
-                RaycastResult rr = new RaycastResult { gameObject = hit, screenPosition = pos };
-                data.pointerCurrentRaycast = rr;
-                data.pointerPressRaycast = rr;
-                data.rawPointerPress = hit;
                 GameObject down = GetHandler<IPointerDownHandler>(hit);
                 Execute<IPointerDownHandler>(down, h => h.OnPointerDown(data));
                 s_ClickTarget = GetHandler<IPointerClickHandler>(hit);
@@ -237,7 +190,6 @@ namespace UnityEngine.EventSystems
             }
             if (pos != p.position)
             {
-                p.delta = pos - p.position;
                 p.position = pos;
                 if (p.pointerDrag != null && !p.dragging && (pos - p.pressPosition).magnitude >= DragThreshold)
                 {
@@ -251,13 +203,10 @@ namespace UnityEngine.EventSystems
             }
             if (Input.s_MouseUp)
             {
-                p.delta = Vector2.zero;
                 Execute<IPointerUpHandler>(p.pointerPress, h => h.OnPointerUp(p));
                 GameObject hit = TopHit(pos);
-                p.pointerCurrentRaycast = new RaycastResult { gameObject = hit, screenPosition = pos };
                 if (s_ClickTarget != null && GetHandler<IPointerClickHandler>(hit) == s_ClickTarget && (!p.dragging || p.pointerDrag == s_ClickTarget))
                 {
-                    p.clickCount = 1;
                     Execute<IPointerClickHandler>(s_ClickTarget, h => h.OnPointerClick(p));
                 }
                 if (p.dragging)

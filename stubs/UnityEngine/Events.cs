@@ -8,8 +8,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     [Serializable]
     public abstract class UnityEventBase
@@ -22,8 +20,6 @@ namespace UnityEngine.Events
 
         internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
         internal List<Delegate> m_Calls = new List<Delegate>();
-
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
 
         /// <summary>Removes the listeners added at run time; persistent calls stay, as in Unity.</summary>
         public void RemoveAllListeners() { m_Calls.Clear(); }
@@ -121,22 +117,6 @@ namespace UnityEngine.Events
             foreach (UnityAction<T0> call in m_Calls.ToArray())
             {
                 call(arg0);
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { m_Calls.Remove(call); }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            InvokePersistent(new object[] { arg0, arg1 });
-            foreach (UnityAction<T0, T1> call in m_Calls.ToArray())
-            {
-                call(arg0, arg1);
             }
         }
     }

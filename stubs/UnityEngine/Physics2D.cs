@@ -1,32 +1,15 @@
 // Stand-in for Unity's 2D physics: BoxCollider2D and CircleCollider2D in world space (scaled by lossy scale, no
-// rotation), Rigidbody2D as a plain component, Physics2D.OverlapCircleAll, and each frame the trigger
-// (Enter/Stay/Exit) and collision (Enter/Stay/Exit) messages between overlapping colliders.
+// rotation), Physics2D.OverlapCircleAll, and each frame the trigger (Enter/Stay/Exit) and collision (Enter)
+// messages between overlapping colliders.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D
-    {
-        Dynamic,
-        Kinematic,
-        Static
-    }
-
-    public sealed class Rigidbody2D : Component
-    {
-        public Vector2 velocity { get; set; }
-        public RigidbodyType2D bodyType { get; set; }
-        public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-        public float gravityScale { get; set; } = 1f;
-        public bool simulated { get; set; } = true;
-    }
-
     public abstract class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
-        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
         internal Vector2 WorldCenter { get { return transform.TransformPoint(offset); } }
         internal Vector2 Scale
@@ -37,13 +20,11 @@ namespace UnityEngine
                 return new Vector2(Math.Abs(s.x), Math.Abs(s.y));
             }
         }
-
-        public bool OverlapPoint(Vector2 point) { return Physics2D.Overlaps(this, point, 0f); }
     }
 
     public sealed class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; } = Vector2.one;
+        public Vector2 size { get; set; } = new Vector2(1, 1);
         internal Vector2 HalfSize { get { Vector2 s = Scale; return new Vector2(size.x * s.x / 2f, size.y * s.y / 2f); } }
     }
 
@@ -55,10 +36,7 @@ namespace UnityEngine
 
     public struct ContactPoint2D
     {
-        public Vector2 point { get; internal set; }
         public Vector2 normal { get; internal set; }
-        public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
     }
 
     /// <summary>A collision as seen by one side: collider/gameObject/transform are the other object's.</summary>
@@ -67,12 +45,7 @@ namespace UnityEngine
         internal ContactPoint2D m_Contact;
 
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
-        public int contactCount { get { return 1; } }
-        public ContactPoint2D[] contacts { get { return new[] { m_Contact }; } }
         public ContactPoint2D GetContact(int index) { return m_Contact; }
     }
 
@@ -126,23 +99,13 @@ namespace UnityEngine
             List<Collider2D> list = new List<Collider2D>();
             foreach (Collider2D c in ActiveColliders())
             {
-                if (Overlaps(c, point, radius))
+                if (Overlaps(ShapeOf(c), point, radius))
                 {
                     list.Add(c);
                 }
             }
             return list.ToArray();
         }
-
-        public static Collider2D OverlapCircle(Vector2 point, float radius)
-        {
-            Collider2D[] all = OverlapCircleAll(point, radius);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static Collider2D OverlapPoint(Vector2 point) { return OverlapCircle(point, 0f); }
-
-        internal static bool Overlaps(Collider2D c, Vector2 p, float r) { return Overlaps(ShapeOf(c), p, r); }
 
         /// <summary>Whether a and b overlap, and the contact normal pointing from b towards a.</summary>
         static bool Overlaps(Shape a, Shape b, out Vector2 normal)
@@ -184,12 +147,7 @@ namespace UnityEngine
 
         static Collision2D Collision(Collider2D self, Collider2D other, Vector2 normal)
         {
-            return new Collision2D
-            {
-                collider = other,
-                otherCollider = self,
-                m_Contact = new ContactPoint2D { normal = normal, point = (self.WorldCenter + other.WorldCenter) / 2f, collider = other, otherCollider = self }
-            };
+            return new Collision2D { collider = other, m_Contact = new ContactPoint2D { normal = normal } };
         }
 
         /// <summary>Runs once per frame: sends the trigger and collision messages.</summary>
@@ -217,11 +175,10 @@ namespace UnityEngine
                         SendTo(a, m, b);
                         SendTo(b, m, a);
                     }
-                    else
+                    else if (!had)
                     {
-                        string m = had ? "OnCollisionStay2D" : "OnCollisionEnter2D";
-                        SendTo(a, m, Collision(a, b, normal));
-                        SendTo(b, m, Collision(b, a, -normal));
+                        SendTo(a, "OnCollisionEnter2D", Collision(a, b, normal));
+                        SendTo(b, "OnCollisionEnter2D", Collision(b, a, -normal));
                     }
                 }
             }
@@ -236,11 +193,6 @@ namespace UnityEngine
                 {
                     SendTo(a, "OnTriggerExit2D", b);
                     SendTo(b, "OnTriggerExit2D", a);
-                }
-                else
-                {
-                    SendTo(a, "OnCollisionExit2D", Collision(a, b, Vector2.zero));
-                    SendTo(b, "OnCollisionExit2D", Collision(b, a, Vector2.zero));
                 }
             }
             s_Touching.Clear();

@@ -89,7 +89,6 @@ namespace UnityEngine
             Input.s_KeyDown = key;
             Engine.Frame();
             Input.s_Key = KeyCode.None;
-            Input.s_KeyUp = key;
             Engine.Frame();
         }
 

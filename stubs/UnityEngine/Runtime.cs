@@ -10,11 +10,7 @@ namespace UnityEngine
         static double s_PausedSeconds;
 
         public static float time { get { return (float)(s_Frames / 30.0); } }
-        public static float unscaledTime { get { return time; } }
         public static float deltaTime { get { return Engine.FrameTime; } }
-        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
-        public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get { return (float)(s_Frames / 30.0 + s_PausedSeconds); } }
         public static int frameCount { get { return Engine.FrameCount; } }
 
@@ -51,7 +47,6 @@ namespace UnityEngine
         internal static bool s_MouseUp;
         internal static KeyCode s_Key;
         internal static KeyCode s_KeyDown;
-        internal static KeyCode s_KeyUp;
 
         public static Vector3 mousePosition { get { return s_MousePosition; } }
         public static bool GetMouseButton(int button) { return button == 0 && s_Mouse; }
@@ -59,16 +54,12 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) { return button == 0 && s_MouseUp; }
         public static bool GetKey(KeyCode key) { return key != KeyCode.None && s_Key == key; }
         public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && s_KeyDown == key; }
-        public static bool GetKeyUp(KeyCode key) { return key != KeyCode.None && s_KeyUp == key; }
-        public static bool anyKeyDown { get { return s_KeyDown != KeyCode.None || s_MouseDown; } }
-        public static int touchCount { get { return 0; } }
 
         internal static void EndFrame()
         {
             s_MouseDown = false;
             s_MouseUp = false;
             s_KeyDown = KeyCode.None;
-            s_KeyUp = KeyCode.None;
         }
     }
 
@@ -76,14 +67,6 @@ namespace UnityEngine
     {
         public static int width { get { return 1136; } }
         public static int height { get { return 640; } }
-        public static float dpi { get { return 320f; } }
-        public static int sleepTimeout { get; set; }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public enum RuntimePlatform
@@ -105,15 +88,6 @@ namespace UnityEngine
         ReachableViaLocalAreaNetwork
     }
 
-    public enum SystemLanguage
-    {
-        Chinese = 6,
-        English = 10,
-        ChineseSimplified = 40,
-        ChineseTraditional = 41,
-        Unknown = 42
-    }
-
     public enum LogType
     {
         Error,
@@ -130,27 +104,17 @@ namespace UnityEngine
         public static event LogCallback logMessageReceived;
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
         public static string persistentDataPath { get; set; } =
             Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-data");
-        public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
         public static string version { get { return "1.0"; } }
         public static string identifier { get; set; } = "com.example.game";
-        public static string productName { get { return "Game"; } }
-        public static string companyName { get { return "Game"; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool genuineCheckAvailable { get { return false; } }
         public static bool genuine { get { return false; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
-        public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
 
         public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
-        public static void Quit() { Console.WriteLine("Application.Quit"); }
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
@@ -168,25 +132,14 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write("Log", message, LogType.Log); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning", message, LogType.Warning); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Write("Error", message, LogType.Error); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception)
         {
             Console.Error.WriteLine(exception);
             Write("Error", exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? "");
         }
-        public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void Assert(bool condition) { if (!condition) { Write("Error", "Assertion failed", LogType.Assert); } }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     /// <summary>The one camera: screen points are world points.</summary>
@@ -201,17 +154,13 @@ namespace UnityEngine
                 if (!s_Main)
                 {
                     GameObject go = new GameObject("Main Camera");
-                    go.tag = "MainCamera";
                     s_Main = go.AddComponent<Camera>();
                 }
                 return s_Main;
             }
         }
 
-        public bool orthographic { get; set; } = true;
-        public float orthographicSize { get; set; } = 320f;
         public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-        public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
     }
 
     /// <summary>Low-level drawing: nothing is drawn here.</summary>
@@ -219,13 +168,11 @@ namespace UnityEngine
     {
         public const int LINES = 1;
         public const int TRIANGLES = 4;
-        public const int QUADS = 7;
 
         public static void Begin(int mode) { }
         public static void End() { }
         public static void Color(Color c) { }
         public static void Vertex(Vector3 v) { }
-        public static void Vertex3(float x, float y, float z) { }
         public static void LoadOrtho() { }
         public static void PushMatrix() { }
         public static void PopMatrix() { }
