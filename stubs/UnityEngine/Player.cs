@@ -149,6 +149,10 @@ namespace UnityEngine
                     Color k = g.color;
                     sb.Append(" color=(").Append(F(k.r)).Append(',').Append(F(k.g)).Append(',').Append(F(k.b)).Append(',').Append(F(k.a)).Append(')');
                 }
+                if (c is Graphic m && m.material != null)
+                {
+                    sb.Append(" material=").Append(m.material.name);
+                }
                 if (c is Button button && !button.interactable)
                 {
                     sb.Append(" [x]");

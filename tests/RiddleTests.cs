@@ -1,0 +1,121 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The riddle game: a level played through to the next level's unlock (start program), and the rules
+/// it rests on (in-process): trigger overlap and the level's HP cost, HP refusal, hint paid once.
+/// </summary>
+[Collection("engine")]
+public class RiddleTests
+{
+    static GameDataManager Data
+    {
+        get { return Singleton<GameDataManager>.Instance; }
+    }
+
+    /// <summary>Enters a level as the map does (load, pay check, riddle view) with nothing over it, at 10 HP.</summary>
+    static void EnterLevel(int levelID)
+    {
+        while (Object.FindObjectsOfType<LogoTransition>().Length > 0)
+        {
+            Player.Step(1f);
+        }
+        foreach (WindowBase window in Object.FindObjectsOfType<WindowBase>())
+        {
+            window.Close();
+        }
+        MonoSingleton<GameViewManager>.Instance.CloseAll();
+        Data.LoadLevel(levelID);
+        Assert.True(Data.CanPayForLevel());
+        MonoSingleton<GameViewManager>.Instance.OpenWindow<GameView_Riddle>(GameViewName.GameView_Riddle);
+        Data.ChangeHP(10);
+        Player.Step(0.5f);
+    }
+
+    /// <summary>Marks a screen point on the board and submits it, then waits for the answer flash to end.</summary>
+    static void Submit(float x, float y)
+    {
+        Player.Tap(x, y);
+        Assert.True(Player.Click("GameView_Riddle/btnExpose"));
+        Player.Step(2f);
+    }
+
+    [Fact]
+    public void LevelPlayedThroughUnlocksNextLevel()
+    {
+        string output = StartProgram.Run(
+            "step 8\ntap 568 320\nstep 3\nclick Level_1\nstep 3\nscreen\n" +
+            "click help/btnClose\nstep 1\nkey KeypadEnter\nstep 1\ntap 368 380\nclick btnExpose\nstep 3\nscreen\n" +
+            "click Btn_NextLevel\nstep 3\nscreen\nclick Level_2\nstep 3\nscreen");
+        string riddle = StartProgram.Screen(output, 0);
+        Assert.Contains("board sprite=Level_1001", riddle);
+        Assert.Contains("plotLabel text \"1.", riddle);
+        Assert.Contains("Txt_HP text \"9\"", riddle);
+        Assert.Contains("Pop_Riddle_AllRight", StartProgram.Screen(output, 1));
+        string map = StartProgram.Screen(output, 2);
+        Assert.Matches("Level_1 .*\\n.*\\n.*\\n.*State\\n *Done", map);
+        Assert.Matches("Level_2 .*\\n.*\\n.*\\n.*State\\n *PlayNotice", map);
+        Assert.Contains("HeartPoint text \"11\"", map);
+        Assert.Contains("board sprite=Level_1002", StartProgram.Screen(output, 3));
+    }
+
+    [Fact]
+    public void WrongPlaceFailsAtTheLevelsHpCostAndRightPlacePasses()
+    {
+        // Past level 1002 a wrong answer costs 2 HP; trigger of 1003 is at screen (688, 350).
+        EnterLevel(1003);
+        Submit(300, 500);
+        Assert.Equal(8, Data.HeartPoint);
+        Assert.True(MonoSingleton<PopWindowManager>.Instance.GetWindow<Pop_Riddle_Fail>(PopWindowName.Pop_Riddle_Fail).IsOpen);
+        Assert.True(Player.Click("Pop_Riddle_Fail/Btn_Close"));
+        Player.Step(1f);
+
+        // Up to level 1002 it costs nothing; trigger of 1002's first step is at screen (568, 360).
+        EnterLevel(1002);
+        Submit(300, 500);
+        Assert.Equal(10, Data.HeartPoint);
+        Assert.True(Player.Click("Pop_Riddle_Fail/Btn_Close"));
+        Player.Step(1f);
+        Submit(568, 360);
+        Assert.Equal(10, Data.HeartPoint);
+        Assert.Contains("Pop_Riddle_Suc", Player.PrintScreen());
+        Assert.Contains("粉笔灰一路通向后排", Player.PrintScreen());
+    }
+
+    [Fact]
+    public void HpBelowZeroIsRefusedAndUnpaidLevelOpensShop()
+    {
+        Data.ChangeHP(0);
+        Assert.False(Data.ChangeHP_By_Notice(-1));
+        Assert.Equal(0, Data.HeartPoint);
+
+        Data.LoadLevel(1006);
+        Assert.False(Data.CanPayForLevel());
+        Player.Step(0.5f);
+        Assert.True(MonoSingleton<PopWindowManager>.Instance.GetWindow<Pop_Shop_HP>(PopWindowName.Pop_Shop_HP).IsOpen);
+        Assert.Contains("体力不足 无法进入关卡", Player.PrintScreen());
+        Assert.True(Player.Click("Pop_Shop_HP/Btn_Close"));
+        Player.Step(1f);
+        Data.ChangeHP(10);
+    }
+
+    [Fact]
+    public void HintIsPaidOncePerStep()
+    {
+        EnterLevel(1005);
+        Assert.True(Player.Click("GameView_Riddle/btnHint"));
+        Player.Step(0.5f);
+        Assert.True(Player.Click("Pop_Riddle_Hint/Origin/Btn_PayHint"));
+        Assert.Equal(10 - Data._GameConfig.Pay_Hint, Data.HeartPoint);
+        Assert.True(Player.Click("Pop_Riddle_Hint/Btn_Close"));
+        Player.Step(1f);
+
+        Assert.True(Player.Click("GameView_Riddle/btnHint"));
+        Player.Step(0.5f);
+        Assert.Contains("Txt_Hint text \"", Player.PrintScreen());
+        Assert.Null(Player.FindNode("Pop_Riddle_Hint/Origin"));
+        Assert.Equal(10 - Data._GameConfig.Pay_Hint, Data.HeartPoint);
+        Assert.True(Player.Click("Pop_Riddle_Hint/Btn_Close"));
+        Player.Step(1f);
+    }
+}

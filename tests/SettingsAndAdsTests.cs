@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The settings pop's audio toggle (through the start program) and the reward ad paths of AdPlayManager.</summary>
+[Collection("engine")]
+public class SettingsAndAdsTests
+{
+    [Fact]
+    public void AudioOffIsSavedWhenSettingsCloseSoNextStartStaysSilent()
+    {
+        string folder = StartProgram.NewDataFolder();
+        string first = StartProgram.Run(folder, null, "step 8\ntap 568 320\nstep 3\nclick SettingButton\nstep 0.5\nclick Pop_Setting/Audio\nstep 0.2\nscreen\nclick Pop_Setting/Btn_Close\nstep 0.5");
+        string toggled = StartProgram.Screen(first, 0);
+        Assert.Contains("Off sprite=icon_audio_off", toggled);
+        Assert.Contains("BGM: none", toggled);
+
+        string second = StartProgram.Run(folder, null, "step 8\nscreen");
+        Assert.Contains("Window_Start", StartProgram.Screen(second, 0));
+        Assert.Contains("BGM: none", StartProgram.Screen(second, 0));
+    }
+
+    [Fact]
+    public void RewardRunsWhenAnAdIsReady()
+    {
+        int rewarded = 0;
+        AdPlayManager.Instance.PlayReward(() => rewarded++);
+        Player.Step(2f);
+        Assert.Equal(1, rewarded);
+    }
+
+    [Fact]
+    public void WithoutAnAdNothingIsGrantedAndCentreMessageSaysNoVideo()
+    {
+        int rewarded = 0;
+        StandInAds.NoFill = true;
+        try
+        {
+            AdPlayManager.Instance.PlayReward(() => rewarded++);
+            Player.Step(2f);
+        }
+        finally
+        {
+            StandInAds.NoFill = false;
+        }
+        Assert.Equal(0, rewarded);
+        Assert.Contains("没有获取到视频", Player.PrintScreen());
+    }
+}
