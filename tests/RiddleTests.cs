@@ -8,13 +8,18 @@ using Xunit;
 [Collection("engine")]
 public class RiddleTests
 {
+    /// <summary>Start-program script from launch to level 1001's all-right pop (help closed, guide skipped).</summary>
+    public const string PlayLevel1001 =
+        "step 8\ntap 568 320\nstep 3\nclick Level_1\nstep 3\nscreen\n" +
+        "click help/btnClose\nstep 1\nkey KeypadEnter\nstep 1\ntap 368 380\nclick btnExpose\nstep 3\nscreen\n";
+
     static GameDataManager Data
     {
         get { return Singleton<GameDataManager>.Instance; }
     }
 
-    /// <summary>Enters a level as the map does (load, pay check, riddle view) with nothing over it, at 10 HP.</summary>
-    static void EnterLevel(int levelID)
+    /// <summary>Waits for the logo, then closes every window, view and pop, so taps reach what the test opens.</summary>
+    static void ClearScreen()
     {
         while (Object.FindObjectsOfType<LogoTransition>().Length > 0)
         {
@@ -25,6 +30,21 @@ public class RiddleTests
             window.Close();
         }
         MonoSingleton<GameViewManager>.Instance.CloseAll();
+        // A pop left open (by a failed test) would queue the ones under test behind it.
+        for (int i = 0; i < 5 && MonoSingleton<PopWindowManager>.Instance.openPopWindowCount > 0; i++)
+        {
+            foreach (PopWindowBase pop in Object.FindObjectsOfType<PopWindowBase>())
+            {
+                pop.Close();
+            }
+            Player.Step(1f);
+        }
+    }
+
+    /// <summary>Enters a level as the map does (load, pay check, riddle view) over a clear screen, at 10 HP.</summary>
+    static void EnterLevel(int levelID)
+    {
+        ClearScreen();
         Data.LoadLevel(levelID);
         Assert.True(Data.CanPayForLevel());
         MonoSingleton<GameViewManager>.Instance.OpenWindow<GameView_Riddle>(GameViewName.GameView_Riddle);
@@ -43,10 +63,9 @@ public class RiddleTests
     [Fact]
     public void LevelPlayedThroughUnlocksNextLevel()
     {
-        string output = StartProgram.Run(
-            "step 8\ntap 568 320\nstep 3\nclick Level_1\nstep 3\nscreen\n" +
-            "click help/btnClose\nstep 1\nkey KeypadEnter\nstep 1\ntap 368 380\nclick btnExpose\nstep 3\nscreen\n" +
-            "click Btn_NextLevel\nstep 3\nscreen\nclick Level_2\nstep 3\nscreen");
+        // Back on the map the hang-up guide starts; KeypadEnter skips it so level 2 can be tapped.
+        string output = StartProgram.Run(PlayLevel1001 +
+            "click Btn_NextLevel\nstep 3\nkey KeypadEnter\nstep 1\nscreen\nclick Level_2\nstep 3\nscreen");
         string riddle = StartProgram.Screen(output, 0);
         Assert.Contains("board sprite=Level_1001", riddle);
         Assert.Contains("plotLabel text \"1.", riddle);
@@ -66,7 +85,6 @@ public class RiddleTests
         EnterLevel(1003);
         Submit(300, 500);
         Assert.Equal(8, Data.HeartPoint);
-        Assert.True(MonoSingleton<PopWindowManager>.Instance.GetWindow<Pop_Riddle_Fail>(PopWindowName.Pop_Riddle_Fail).IsOpen);
         Assert.True(Player.Click("Pop_Riddle_Fail/Btn_Close"));
         Player.Step(1f);
 
@@ -78,13 +96,16 @@ public class RiddleTests
         Player.Step(1f);
         Submit(568, 360);
         Assert.Equal(10, Data.HeartPoint);
-        Assert.Contains("Pop_Riddle_Suc", Player.PrintScreen());
         Assert.Contains("粉笔灰一路通向后排", Player.PrintScreen());
+        Assert.True(Player.Click("Pop_Riddle_Suc/Btn_Close"));
+        Player.Step(1f);
+        Assert.Contains("plotLabel text \"2.", Player.PrintScreen());
     }
 
     [Fact]
     public void HpBelowZeroIsRefusedAndUnpaidLevelOpensShop()
     {
+        ClearScreen();
         Data.ChangeHP(0);
         Assert.False(Data.ChangeHP_By_Notice(-1));
         Assert.Equal(0, Data.HeartPoint);
@@ -92,7 +113,6 @@ public class RiddleTests
         Data.LoadLevel(1006);
         Assert.False(Data.CanPayForLevel());
         Player.Step(0.5f);
-        Assert.True(MonoSingleton<PopWindowManager>.Instance.GetWindow<Pop_Shop_HP>(PopWindowName.Pop_Shop_HP).IsOpen);
         Assert.Contains("体力不足 无法进入关卡", Player.PrintScreen());
         Assert.True(Player.Click("Pop_Shop_HP/Btn_Close"));
         Player.Step(1f);
@@ -112,7 +132,7 @@ public class RiddleTests
 
         Assert.True(Player.Click("GameView_Riddle/btnHint"));
         Player.Step(0.5f);
-        Assert.Contains("Txt_Hint text \"", Player.PrintScreen());
+        Assert.Contains("Txt_Hint text \"注意趴着的人\"", Player.PrintScreen());
         Assert.Null(Player.FindNode("Pop_Riddle_Hint/Origin"));
         Assert.Equal(10 - Data._GameConfig.Pay_Hint, Data.HeartPoint);
         Assert.True(Player.Click("Pop_Riddle_Hint/Btn_Close"));

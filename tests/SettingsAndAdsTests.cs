@@ -9,7 +9,7 @@ public class SettingsAndAdsTests
     public void AudioOffIsSavedWhenSettingsCloseSoNextStartStaysSilent()
     {
         string folder = StartProgram.NewDataFolder();
-        string first = StartProgram.Run(folder, null, "step 8\ntap 568 320\nstep 3\nclick SettingButton\nstep 0.5\nclick Pop_Setting/Audio\nstep 0.2\nscreen\nclick Pop_Setting/Btn_Close\nstep 0.5");
+        string first = StartProgram.Run(folder, null, "step 8\ntap 568 320\nstep 3\nkey KeypadEnter\nstep 1\nclick SettingButton\nstep 0.5\nclick Pop_Setting/Audio\nstep 0.2\nscreen\nclick Pop_Setting/Btn_Close\nstep 0.5");
         string toggled = StartProgram.Screen(first, 0);
         Assert.Contains("Off sprite=icon_audio_off", toggled);
         Assert.Contains("BGM: none", toggled);

@@ -18,7 +18,7 @@ public class SignAndVersionTests
     static string FolderAfterFirstMapOpen()
     {
         string folder = StartProgram.NewDataFolder();
-        StartProgram.Run(folder, null, OpenMap);
+        StartProgram.Run(folder, null, OpenMap + "\nkey KeypadEnter\nstep 1");
         return folder;
     }
 

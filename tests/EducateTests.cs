@@ -1,0 +1,25 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>The educate chase after a riddle level (through the start program).</summary>
+public class EducateTests
+{
+    [Fact]
+    public void ChaseTappedUntilCaughtShowsBonus()
+    {
+        string taps = string.Concat(Enumerable.Repeat("click Btn_Chase\n", 15));
+        string output = StartProgram.Run(RiddleTests.PlayLevel1001 +
+            "click Btn_Educate\nstep 1.5\nscreen\nstep 3\nscreen\n" + taps + "step 2\nscreen");
+        string countdown = StartProgram.Screen(output, 2);
+        Assert.Contains("GameView_Educate", countdown);
+        Assert.Matches("CenterFocusText text \"[1-3]\"", countdown);
+        string play = StartProgram.Screen(output, 3);
+        Assert.Contains("CenterFocusText text \"Start!\"", play);
+        Assert.Contains("BGM: bgm_educate", play);
+        string caught = StartProgram.Screen(output, 4);
+        Assert.Contains("Pop_Educate_Bonus", caught);
+        Assert.Contains("Txt_Bonus text \"+2\"", caught);
+        Assert.Contains("Txt_AdBonus text \"+7\"", caught);
+        Assert.DoesNotContain("GameView_Educate", caught);
+    }
+}
