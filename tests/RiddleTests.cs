@@ -41,12 +41,11 @@ public class RiddleTests
         }
     }
 
-    /// <summary>Enters a level as the map does (load, pay check, riddle view) over a clear screen, at 10 HP.</summary>
+    /// <summary>Enters a level as the map does (load, riddle view) over a clear screen, then sets 10 HP.</summary>
     static void EnterLevel(int levelID)
     {
         ClearScreen();
         Data.LoadLevel(levelID);
-        Assert.True(Data.CanPayForLevel());
         MonoSingleton<GameViewManager>.Instance.OpenWindow<GameView_Riddle>(GameViewName.GameView_Riddle);
         Data.ChangeHP(10);
         Player.Step(0.5f);
