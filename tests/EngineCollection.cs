@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -14,11 +15,18 @@ public class EngineCollection : ICollectionFixture<GameFixture>
 
 public class GameFixture
 {
+    public static string ServerRoot;
+
     public GameFixture()
     {
-        // No request of an in-process test leaves this machine: the proxy is a closed local port.
-        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
-        Environment.SetEnvironmentVariable("https_proxy", "http://127.0.0.1:9");
+        // No request of an in-process test leaves this machine: the proxy is the game-server
+        // stand-in, over a folder of its own that tests may fill.
+        ServerRoot = StartProgram.NewDataFolder();
+        string proxy;
+        Process server = StartProgram.StartServer(ServerRoot, out proxy);
+        AppDomain.CurrentDomain.ProcessExit += (sender, args) => server.Kill();
+        Environment.SetEnvironmentVariable("http_proxy", proxy);
+        Environment.SetEnvironmentVariable("https_proxy", proxy);
         Application.persistentDataPath = StartProgram.NewDataFolder();
         new GameObject("GameManager").AddComponent<GameManager>();
         Player.Step(0.5f);

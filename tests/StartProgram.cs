@@ -39,11 +39,11 @@ public static class StartProgram
     /// <summary>Runs the script on the given data folder; serverRoot null means the stand-in server's own files.</summary>
     public static string Run(string dataFolder, string serverRoot, string script, params string[] options)
     {
-        int port = FreePort();
-        Process server = Start("GameServer.dll", port + " \"" + (serverRoot ?? Path.Combine(RepoRoot, "stubs/GameServer/root")) + "\"", null);
+        string proxy;
+        Process server = StartServer(serverRoot ?? Path.Combine(RepoRoot, "stubs/GameServer/root"), out proxy);
         try
         {
-            Process game = Start("Example.dll", "\"" + dataFolder + "\" " + string.Join(" ", options), "http://127.0.0.1:" + port);
+            Process game = Start("Example.dll", "\"" + dataFolder + "\" " + string.Join(" ", options), proxy);
             game.StandardInput.Write(script.Replace("\r", "") + "\nquit\n");
             game.StandardInput.Close();
             string output = game.StandardOutput.ReadToEndAsync().Result;
@@ -54,6 +54,27 @@ public static class StartProgram
         {
             server.Kill();
         }
+    }
+
+    /// <summary>Starts the game-server stand-in over the root folder; proxy is its address.</summary>
+    public static Process StartServer(string root, out string proxy)
+    {
+        int port = FreePort();
+        proxy = "http://127.0.0.1:" + port;
+        Process server = Start("GameServer.dll", port + " \"" + root + "\"", null);
+        for (int i = 0; i < 100; i++)
+        {
+            try
+            {
+                new TcpClient("127.0.0.1", port).Dispose();
+                break;
+            }
+            catch (SocketException)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+        return server;
     }
 
     static Process Start(string dll, string arguments, string proxy)

@@ -310,6 +310,7 @@ namespace UnityEngine
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 
         readonly Task m_Task;
+        readonly int m_Frame = Engine.FrameCount;
         volatile bool m_Done;
         byte[] m_Bytes = Array.Empty<byte>();
         string m_Error;
@@ -338,14 +339,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The first check waits for the reply (the request timeout bounds it), so that a run's frames do not
-        /// depend on how fast the machine answers.
+        /// Not done in the frame of its request, as on a device; the first check in a later frame waits for the
+        /// reply (the request timeout bounds it), so that a run's frames do not depend on how fast the machine
+        /// answers.
         /// </summary>
         public bool isDone
         {
             get
             {
-                if (!m_Done)
+                if (!m_Done && Engine.FrameCount != m_Frame)
                 {
                     m_Task.Wait(TimeSpan.FromSeconds(25));
                 }
