@@ -45,4 +45,19 @@ public class SettingsAndAdsTests
         Assert.Equal(0, rewarded);
         Assert.Contains("没有获取到视频", Player.PrintScreen());
     }
+
+    [Fact]
+    public void LanguageLabelsShowTableTextFollowLanguageChangesAndShowUnknownIdsAsIs()
+    {
+        Pop_MoreGame pop = MonoSingleton<PopWindowManager>.Instance.OpenWindow<Pop_MoreGame>(PopWindowName.Pop_MoreGame);
+        UnityEngine.UI.Text title = pop.transform.Find("Title").GetComponent<UnityEngine.UI.Text>();
+        Assert.Equal("更多游戏", title.text);
+        LanguageManager.Instance.ChangeLanguage(MultiLanguageType.English);
+        Assert.Equal("More Games", title.text);
+        LanguageManager.Instance.ChangeLanguage(MultiLanguageType.Chinese);
+        pop.Close();
+        Player.Step(1f);
+        Assert.Equal("999999", LanguageManager.Instance.GetText("999999"));
+    }
 }
+
