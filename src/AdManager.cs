@@ -15,18 +15,15 @@ public class AdManager : Singleton<AdManager>
 
     /// <summary>
     /// 播放激励广告，结果(是否获得奖励)交给callback
-    /// preferUnity: try Unity Ads before the TT ad when both are ready. With none ready the
-    /// callback gets false at once.
+    /// The TT ad plays when ready, else Unity Ads; with none ready the callback gets false at once.
     /// </summary>
-    public void ShowRewardAd(Action<bool> callback, bool preferUnity)
+    public void ShowRewardAd(Action<bool> callback, bool b)
     {
-        bool ttReady = TTAdsMgr.IsRewardAdLoadReady();
-        bool unityReady = UnityAdMgr.IsRewardAdLoadReady();
-        if (ttReady && !(preferUnity && unityReady))
+        if (TTAdsMgr.IsRewardAdLoadReady())
         {
             TTAdsMgr.ShowRewardAd(callback);
         }
-        else if (unityReady)
+        else if (UnityAdMgr.IsRewardAdLoadReady())
         {
             UnityAdMgr.ShowRewardAd(callback);
         }
@@ -37,11 +34,11 @@ public class AdManager : Singleton<AdManager>
     }
 
     /// <summary>
-    /// 显示横幅，force为false时只在横幅加载完成后显示
+    /// 显示横幅(头条)，横幅加载完成后才显示
     /// </summary>
-    public void ShowBannerAd(bool force)
+    public void ShowBannerAd(bool b)
     {
-        if (force || TTAdsMgr.IsBannerLoadReady())
+        if (TTAdsMgr.IsBannerLoadReady())
         {
             TTAdsMgr.ShowBannerAd();
         }

@@ -130,7 +130,7 @@ public class PopWindowBase : GameBase
     /// 添加按钮监听器 
     /// 使用方式为：AddBtnLsnOnCloseOnce(_btnConfirm, () => { 调用方法 });
     /// </summary>
-    protected void AddBtnLsnOnCloseOnce(Button button, UnityAction onClose, bool showTransition)
+    protected void AddBtnLsnOnCloseOnce(Button button, UnityAction onClose, bool showTransition = false)
     {
         button.onClick.AddListener(() =>
         {

@@ -28,6 +28,8 @@ public class Pop_Setting : PopWindowBase
     {
         base.Open();
         // Registered on each Open, so these handlers run after the popup closes.
+        BtnRateUs.onClick.RemoveAllListeners();
+        BtnMoreGame.onClick.RemoveAllListeners();
         AddBtnLsnOnCloseOnce(BtnRateUs, RateUs, false);
         AddBtnLsnOnCloseOnce(BtnMoreGame, MoreGame, false);
         CheckBackMapButtonEnable();

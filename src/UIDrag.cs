@@ -15,28 +15,18 @@ public class UIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
 
     public DragEvent onEndDrag = new DragEvent();
 
-    /// <summary>
-    /// True between the begin and the end of a drag, so an end without a begin is not reported.
-    /// </summary>
-    private bool m_IsDragging;
-
+    // A drag reaches only an object that handles its begin and moves as well; the end is what is
+    // reported.
     public void OnBeginDrag(PointerEventData eventData)
     {
-        m_IsDragging = true;
     }
 
     public void OnDrag(PointerEventData eventData)
     {
-        m_IsDragging = true;
     }
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        if (!m_IsDragging)
-        {
-            return;
-        }
-        m_IsDragging = false;
         onEndDrag.Invoke(eventData);
     }
 }

@@ -276,6 +276,7 @@ public class Window_HangUp : WindowBase
     {
         //自动巡逻派发奖励
         var pop = MonoSingleton<PopWindowManager>.Instance.OpenWindow<Pop_ClassCommittee>(PopWindowName.Pop_ClassCommittee);
+        pop.onClickAD.RemoveAllListeners();
         pop.onClickAD.AddListener(() =>
         {
             PatrolStart(Singleton<GameDataManager>.Instance._GameConfig.ClassCommitteePatrolTime);
