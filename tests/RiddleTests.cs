@@ -137,4 +137,29 @@ public class RiddleTests
         Assert.True(Player.Click("Pop_Riddle_Hint/Btn_Close"));
         Player.Step(1f);
     }
+
+    [Fact]
+    public void UnreliableBuildShowsPopInsteadOfLevelOnceLevel1015IsUnlocked()
+    {
+        Assert.False(GameManager.IsAppReliable);
+        EnterLevel(1001);
+        Assert.DoesNotContain("Pop_UnReliable", Player.PrintScreen());
+        Data.UnlockLevel(1015);
+        try
+        {
+            EnterLevel(1001);
+            Assert.Contains("Pop_UnReliable", Player.PrintScreen());
+        }
+        finally
+        {
+            Data._PlayState.PlayRiddleStates.Get(1015).IsUnlock = false;
+            Data.SaveLevelPlayStatus();
+            foreach (PopWindowBase pop in Object.FindObjectsOfType<PopWindowBase>())
+            {
+                pop.Close();
+            }
+            Player.Step(1f);
+        }
+    }
 }
+
