@@ -54,6 +54,8 @@ public class Pop_Educate_Bonus : PopWindowBase
 
     public void SetWindow(UnityEngine.Events.UnityAction bonusAction, UnityEngine.Events.UnityAction adBonusAction)
     {
+        bonus.onClick.RemoveAllListeners();
+        adBonus.onClick.RemoveAllListeners();
         bonus.onClick.AddListener(() =>
         {
             EventCentre.Broadcast(GameEventType.EducateBonusHP, new EducateBonusArgs() { isAdBonus = false });
@@ -73,8 +75,6 @@ public class Pop_Educate_Bonus : PopWindowBase
             });
         });
 
-        // SetWindow adds listeners on every call, so it should be called once for each time the
-        // pop-up is opened.
         AddBtnLsnOnCloseOnce(bonus, bonusAction);
         AddBtnLsnOnCloseOnce(adBonus, adBonusAction);
     }

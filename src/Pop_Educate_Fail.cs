@@ -14,6 +14,8 @@ public class Pop_Educate_Fail : PopWindowBase
 
     public void SetWindow(UnityEngine.Events.UnityAction retry, UnityEngine.Events.UnityAction giveUp)
     {
+        _ReTry.onClick.RemoveAllListeners();
+        _GiveUp.onClick.RemoveAllListeners();
         _GiveUp.onClick.AddListener(() => { EventCentre.Broadcast<OnEducateFailArgs>(GameEventType.OnEducateFail, new OnEducateFailArgs() { selectGiveup = true }); });
 
         // Retry plays a rewarded ad first. The retry action and the event run only in the ad's

@@ -47,8 +47,8 @@ public class Pop_Riddle_AllRight : PopWindowBase
 
     public void SetWindow(UnityEngine.Events.UnityAction nextLevelAction, UnityEngine.Events.UnityAction educateAction, bool showTransition)
     {
-        // These listeners are added on every SetWindow call and are not removed here, so calling
-        // it repeatedly stacks broadcasts.
+        nextLevel.onClick.RemoveAllListeners();
+        educate.onClick.RemoveAllListeners();
         nextLevel.onClick.AddListener(() =>
         {
             EventCentre.Broadcast(GameEventType.OnAllRightSelect, new OnAllRightSelectArgs () { isNextLevel = true});
