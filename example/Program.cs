@@ -69,12 +69,14 @@ public static class Program
                     Console.Write(Player.PrintScreen());
                     break;
                 case "quit":
+                    Player.Leave();
                     return;
                 default:
                     Console.WriteLine("unknown command " + words[0]);
                     break;
             }
         }
+        Player.Leave();
     }
 
     static float Number(string[] words, int index, float fallback)

@@ -5,7 +5,7 @@ using CharacterFSM;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The classroom through the start program: books collected by a drag, an item level-up.</summary>
+/// <summary>The classroom through the start program: books collected by a drag, an item level-up, the committee patrol across a quit.</summary>
 public class HangUpTests
 {
     // Start screen, map and classroom, skipping a first-time guide on each.
@@ -45,6 +45,24 @@ public class HangUpTests
         string after = StartProgram.Screen(output, 1);
         Assert.Matches("TeacherItem_1001 .*\\n.*\\n.*\\n *Lv text \"Lv.2\"\\n *Describe text \"离线时每分钟获得40学分\"\\n *Cost text \"140\"", after);
         Assert.Contains("LearnPoint text \"950\"", after);
+    }
+
+    static int PatrolSeconds(string screen)
+    {
+        Match m = Regex.Match(screen, "PatrolRemain text \"(\\d+):(\\d+)\"");
+        Assert.True(m.Success, screen);
+        return int.Parse(m.Groups[1].Value) * 60 + int.Parse(m.Groups[2].Value);
+    }
+
+    [Fact]
+    public void CommitteePatrolStartedByItsAdResumesAfterQuitWithItsRemainingTime()
+    {
+        string folder = StartProgram.NewDataFolder();
+        string first = StartProgram.Run(folder, null, EnterClassroom + "step 1\nclick ClassCommitteeButton\nstep 1\nclick Pop_ClassCommittee/MainBtn\nstep 5\nscreen");
+        int atQuit = PatrolSeconds(StartProgram.Screen(first, 0));
+        string second = StartProgram.Run(folder, null, "step 8\nclick Window_Start/Tap\nstep 3\nkey KeypadEnter\nstep 1\nclick Btn_Sign\nstep 1\n"
+            + "click Window_ChooseLevel/ClassRoom\nstep 1.5\nscreen");
+        Assert.InRange(PatrolSeconds(StartProgram.Screen(second, 0)), atQuit - 1, atQuit);
     }
 }
 

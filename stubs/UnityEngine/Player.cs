@@ -100,6 +100,12 @@ namespace UnityEngine
             Engine.ApplicationPause(false);
         }
 
+        /// <summary>The player leaves the game: the app goes to the background (and is not resumed), as on a device.</summary>
+        public static void Leave()
+        {
+            Engine.ApplicationPause(true);
+        }
+
         /// <summary>One line per active node under every root canvas, then the playing BGM.</summary>
         public static string PrintScreen()
         {
