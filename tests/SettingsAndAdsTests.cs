@@ -1,7 +1,9 @@
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The settings pop's audio toggle (through the start program) and the reward ad paths of AdPlayManager.</summary>
+/// <summary>The settings pop's audio toggle and links (through the start program) and the reward ad paths of AdPlayManager.</summary>
 [Collection("engine")]
 public class SettingsAndAdsTests
 {
@@ -17,6 +19,16 @@ public class SettingsAndAdsTests
         string second = StartProgram.Run(folder, null, "step 8\nscreen");
         Assert.Contains("Window_Start", StartProgram.Screen(second, 0));
         Assert.Contains("BGM: none", StartProgram.Screen(second, 0));
+    }
+
+    [Fact]
+    public void RateUsAndAMoreGameButtonOpenTheirLinksFromTheUrlAsset()
+    {
+        string output = StartProgram.Run("step 8\ntap 568 320\nstep 3\nkey KeypadEnter\nstep 1\nclick SettingButton\nstep 0.5\nclick Pop_Setting/RateUs\nstep 1\n"
+            + "click SettingButton\nstep 0.5\nclick Pop_Setting/MoreGame\nstep 1\nclick Pop_MoreGame/Game3\nstep 0.2");
+        JsonElement urls = JsonDocument.Parse(File.ReadAllText(Path.Combine(StartProgram.RepoRoot, "Assets/Resources/Url/FenroVio.json"))).RootElement;
+        Assert.Contains("OpenURL " + urls.GetProperty("rateUs").GetString() + "\n", output);
+        Assert.Contains("OpenURL " + urls.GetProperty("moreGame3").GetString() + "\n", output);
     }
 
     [Fact]
