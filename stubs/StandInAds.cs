@@ -1,5 +1,5 @@
-// Stand-in switch for the ad networks (contract 3): when NoFill is true neither Unity Ads nor the
-// TT ad SDK stand-in has an ad ready.
+// The no-ads switch of the ad-network stand-ins, set by the start's --no-ads: when NoFill is true neither
+// the Unity Ads stand-in nor the TT ad SDK stand-in has an ad ready.
 public static class StandInAds
 {
     public static bool NoFill;

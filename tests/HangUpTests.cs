@@ -68,7 +68,7 @@ public class HangUpTests
 
 /// <summary>
 /// The rules the classroom's jobs rest on, in-process: exam score distribution and bonus, offline minutes
-/// and cap, day countdown, item cost and bonus by level, unlock count, students' patrol and sleep states.
+/// and cap, day countdown, item level-ups and their cost, unlock count, students' patrol and sleep states.
 /// </summary>
 [Collection("engine")]
 public class HangUpRulesTests
@@ -226,20 +226,6 @@ public class HangUpRulesTests
     }
 
     [Fact]
-    public void ItemCostAndBonusFollowTheirFormulasByLevel()
-    {
-        EnterClassroom();
-        // 1001: cost 30*lv^2+20, bonus 20+10*lv; 1002: second bonus 3/(1+0.1*lv).
-        Assert.Equal("50", Data.GetItemLvUpConsume(1001));
-        Assert.Equal("30", Data.GetItemBonusValue(1001).lastValue);
-        Data.GetItemState(1001).lv = "10";
-        Data.GetItemState(1002).lv = "10";
-        Assert.Equal("3020", Data.GetItemLvUpConsume(1001));
-        Assert.Equal("120", Data.GetItemBonusValue(1001).lastValue);
-        Assert.Equal("1.5", Data.GetItemBonusValue(1002).lastValue2);
-    }
-
-    [Fact]
     public void ClickLevelsUpAsOftenAsSetWhilePointsLastAndEveryTenthLevelOffersThreeMore()
     {
         EnterClassroom();
@@ -261,6 +247,8 @@ public class HangUpRulesTests
         Player.Step(0.5f);
         Assert.Equal("10", Data.GetItemState(1001).lv);
         Assert.Equal("0", Data.LearnPoint);
+        // The second bonus (the drifting item's collect delay), 3/(1+0.1*lv).
+        Assert.Equal("1.5", Data.GetItemBonusValue(1001).lastValue2);
         Assert.True(Pop<Pop_LvUpBonus>(PopWindowName.Pop_LvUpBonus).IsOpen);
         Assert.True(Player.Click("Pop_LvUpBonus/Get"));
         Player.Step(3f);

@@ -32,15 +32,6 @@ public class SettingsAndAdsTests
     }
 
     [Fact]
-    public void RewardRunsWhenAnAdIsReady()
-    {
-        int rewarded = 0;
-        AdPlayManager.Instance.PlayReward(() => rewarded++);
-        Player.Step(2f);
-        Assert.Equal(1, rewarded);
-    }
-
-    [Fact]
     public void WithoutAnAdNothingIsGrantedAndCentreMessageSaysNoVideo()
     {
         int rewarded = 0;

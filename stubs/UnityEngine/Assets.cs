@@ -36,11 +36,9 @@ namespace UnityEngine
         public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
-    /// <summary>A material keeps its shader (and takes the shader's name) and the values set on it.</summary>
+    /// <summary>A material keeps its shader and takes the shader's name; nothing is drawn, so values set on it are dropped.</summary>
     public class Material : Object
     {
-        readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-
         Material() { }
 
         public Material(Shader shader)
@@ -51,18 +49,16 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
 
-        public void SetInt(string name, int value) { m_Values[name] = value; }
-        public void SetFloat(string name, float value) { m_Values[name] = value; }
+        public void SetInt(string name, int value) { }
     }
 
-    /// <summary>Keeps clip, loop and playing state; PlayOneShot records the clip.</summary>
+    /// <summary>Keeps clip, loop and playing state; a one-shot sound is not heard here.</summary>
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
 
         void OnEnable()
         {
@@ -74,7 +70,7 @@ namespace UnityEngine
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public sealed class AudioListener : Behaviour
@@ -83,18 +79,15 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        internal string m_Name;
         public float length { get { return 0f; } }
     }
 
-    /// <summary>No clips exist: Play records the state, and every state has length 0.</summary>
+    /// <summary>No clips exist: Play shows nothing, and every state has length 0.</summary>
     public sealed class Animator : Behaviour
     {
-        public string currentState { get; private set; }
-
-        public void Play(string stateName) { currentState = stateName; }
-        public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { m_Name = currentState }; }
+        public void Play(string stateName) { }
+        public void Play(string stateName, int layer, float normalizedTime) { }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return default(AnimatorStateInfo); }
     }
 
     public sealed class AssetBundleManifest : Object
@@ -398,23 +391,12 @@ namespace UnityEngine.Rendering
 {
     public enum BlendMode
     {
-        Zero = 0,
-        One = 1,
-        DstColor = 2,
-        SrcColor = 3,
-        OneMinusDstColor = 4,
         SrcAlpha = 5,
-        OneMinusSrcColor = 6,
-        DstAlpha = 7,
-        OneMinusDstAlpha = 8,
-        SrcAlphaSaturate = 9,
         OneMinusSrcAlpha = 10
     }
 
     public enum CullMode
     {
-        Off = 0,
-        Front = 1,
-        Back = 2
+        Off = 0
     }
 }

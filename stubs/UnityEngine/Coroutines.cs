@@ -60,7 +60,6 @@ namespace UnityEngine
     {
         static readonly List<Coroutine> s_All = new List<Coroutine>();
 
-        internal IEnumerator m_Root;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         MonoBehaviour m_Owner;
         object m_Wait;
@@ -72,7 +71,7 @@ namespace UnityEngine
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { m_Owner = owner, m_Root = routine };
+            Coroutine c = new Coroutine { m_Owner = owner };
             c.m_Stack.Push(routine);
             owner.m_Coroutines.Add(c);
             s_All.Add(c);

@@ -12,17 +12,7 @@ namespace UnityEngine
         internal bool m_DontDestroy;
         RectTransform m_Transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
 
         internal GameObject(string name, bool asset)
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's part that drives the game: frames of game time, pointer and key input, app
-// pause, and a text print of what is on screen (contract 1 of the project).
+// pause and leaving, and a text print of what is on screen. The start (example/) and the tests call it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float time { get { return (float)(s_Frames / 30.0); } }
         public static float deltaTime { get { return Engine.FrameTime; } }
         public static float realtimeSinceStartup { get { return (float)(s_Frames / 30.0 + s_PausedSeconds); } }
-        public static int frameCount { get { return Engine.FrameCount; } }
 
         internal static void Advance() { s_Frames++; }
 
@@ -23,19 +22,8 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
         Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127,
-        Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-        KeypadEnter = 271,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        Mouse0 = 323, Mouse1, Mouse2
+        KeypadEnter = 271
     }
 
     /// <summary>Fed by the Player: the pointer (mouse button 0) and keys, with Down/Up true only on their frame.</summary>
@@ -106,10 +94,9 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
-        public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-data");
+        public static string persistentDataPath { get; set; }
         public static string version { get { return "1.0"; } }
-        public static string identifier { get; set; } = "com.example.game";
+        public static string identifier { get { return "com.example.game"; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool genuineCheckAvailable { get { return false; } }
         public static bool genuine { get { return false; } }

@@ -1,19 +1,20 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
+using NETCore.Encrypt.Extensions.Internal;
 
 namespace NETCore.Encrypt
 {
     public class EncryptProvider
     {
         /// <summary>
-        /// Lower-case hex of the UTF-8 text's MD5. L16 keeps the middle 16 characters (8 to 23) of
+        /// Upper-case hex of the UTF-8 text's MD5. L16 keeps the middle 16 characters (8 to 23) of
         /// the 32.
         /// </summary>
         public static string Md5(string srcString, MD5Length length = MD5Length.L32)
         {
             byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(srcString));
-            string hex = Convert.ToHexString(hash).ToLowerInvariant();
+            string hex = hash.ToHexString();
             return length == MD5Length.L16 ? hex.Substring(8, 16) : hex;
         }
 
