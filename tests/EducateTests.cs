@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The educate chase after a riddle level (through the start program).</summary>
@@ -30,7 +31,7 @@ public class EducateTests
         string output = StartProgram.Run(RiddleTests.PlayLevel1001 + chase + "click Btn_Bonus\nstep 3\nclick GuideMask/Pass\nstep 1\n" +
             "click Level_1\nstep 3\ntap 368 380\nclick btnExpose\nstep 3\n" + chase + "screen\nclick Btn_AdBonus\nstep 3\nscreen");
         Assert.Contains("Txt_HP text \"11\"", StartProgram.Screen(output, 2));
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "showRewardAd"));
+        Assert.Single(Regex.Matches(output, "showRewardAd"));
         Assert.Contains("HeartPoint text \"16\"", StartProgram.Screen(output, 3));
     }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        public static Object Instantiate(Object original, Transform parent, bool worldPositionStays = false)
+        public static Object Instantiate(Object original)
         {
             if (!original)
             {
@@ -36,19 +36,7 @@ namespace UnityEngine
             {
                 ((o as GameObject) ?? ((Component)o).gameObject).m_IsAsset = false;
             }
-            if (parent != null)
-            {
-                clone.transform.m_Parent = parent;
-                parent.m_Children.Add(clone.transform);
-                if (worldPositionStays)
-                {
-                    clone.transform.position = source.transform.position;
-                }
-            }
-            else
-            {
-                Engine.s_Roots.Add(clone);
-            }
+            Engine.s_Roots.Add(clone);
             Engine.Refresh(clone);
             return map[original];
         }
