@@ -19,9 +19,11 @@ public class TimeHelp
         "https://www.hko.gov.hk/cgi-bin/gts/time5a.pr?a=2"
     };
     int ServerTime;
+    float ServerTimeRealtime;
+    int RequestsLeft;
     #region 静态属性
     public static bool NetVisible { get { return Application.internetReachability != NetworkReachability.NotReachable; } }
-    public static int NowTimeStampTicks { get { return (int)Time.realtimeSinceStartup + Instance.ServerTime; } }//执行时间 + 当前值
+    public static int NowTimeStampTicks { get { return (int)(Time.realtimeSinceStartup - Instance.ServerTimeRealtime) + Instance.ServerTime; } }//同步后经过的时间 + 当前值
     public static DateTime NowDateTime { get { return GetDateTimeFrom1970Ticks(NowTimeStampTicks); } }
     public static int NowLocalTimeStampTicks { get { return (int)(ConvertDateTimeToInt(DateTime.Now)/1000); } }
     #endregion
@@ -48,6 +50,7 @@ public class TimeHelp
     {
         // The local clock serves as the base until a service answers.
         ServerTime = NowLocalTimeStampTicks;
+        ServerTimeRealtime = Time.realtimeSinceStartup;
         SyncServerTime();
     }
 
@@ -70,16 +73,17 @@ public class TimeHelp
             yield return new WaitForSeconds(1f);
         }
         DebugTools.LogNormal("Now Start Sync Server Time");
+        RequestsLeft = timeSyncUrls.Length;
         for (int i = 0, imax = timeSyncUrls.Length; i < imax; i++)
         {
             // Every request shares this key so the winner can remove the rest by name.
             CoroutineManager.Instance.AddCoroutine("ServerTimeSync", ISyncServerTimeRequest(timeSyncUrls[i]));
         }
-        // InSynchronous stays true until some request succeeds, and SyncServerTime ignores calls
-        // until then.
+        // InSynchronous stays true until some request succeeds or every request has ended, and
+        // SyncServerTime ignores calls until then.
         yield return new WaitUntil(delegate ()
         {
-            return isServerTimeSynced;
+            return isServerTimeSynced || RequestsLeft == 0;
         });
         InSynchronous = false;
     }
@@ -102,6 +106,7 @@ public class TimeHelp
                     DebugTools.LogNormal(string.Format("Time Match {0}", result));
                     if (!isServerTimeSynced && int.TryParse(result, out ServerTime))
                     {
+                        ServerTimeRealtime = Time.realtimeSinceStartup;
                         DebugTools.LogNormal(string.Format("Time Convert Suc {0}", ServerTime));
                         isServerTimeSynced = true;
                         // Saved under GameSettingType.ServerTime in the game settings.
@@ -117,6 +122,7 @@ public class TimeHelp
             DebugTools.LogNormal(string.Format("Get Server Fail, isDone:[{0}],Error:[{1}]", www.isDone, www.error));
 
         }
+        RequestsLeft--;
 
     }
 

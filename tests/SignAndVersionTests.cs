@@ -107,6 +107,33 @@ public class SignAndVersionTests
     }
 
     [Fact]
+    public void TimeSyncEndsWhenEveryServiceFailsAndALaterSyncCountsFromItsOwnMoment()
+    {
+        string[] services = { "time-server.example/time.php", "api.m.taobao.com/rest/api3.do", "www.time.ac.cn/timeflash.asp" };
+        foreach (string service in services)
+        {
+            string reply = Path.Combine(GameFixture.ServerRoot, service);
+            Directory.CreateDirectory(Path.GetDirectoryName(reply));
+            File.WriteAllText(reply, "busy");
+        }
+        GameDataManager.IsServerTimeSynced = false;
+        TimeHelp.Instance.SyncServerTime();
+        Player.Step(10f);
+        Assert.False(GameDataManager.IsServerTimeSynced);
+        Assert.False(TimeHelp.Instance.InSynchronous);
+
+        foreach (string service in services)
+        {
+            File.Delete(Path.Combine(GameFixture.ServerRoot, service));
+        }
+        TimeHelp.Instance.SyncServerTime();
+        Player.Step(0.5f);
+        Assert.True(GameDataManager.IsServerTimeSynced);
+        // The ten seconds before the sync are not added to the server's time.
+        Assert.InRange(TimeHelp.NowTimeStampTicks - UnixNow(), -2, 2);
+    }
+
+    [Fact]
     public void HigherServerVersionOpensNewVersionPopAndDownloadOpensItsUrl()
     {
         string folder = FolderAfterFirstMapOpen();

@@ -1,8 +1,8 @@
 // Stand-in for the game's HTTP servers (the time services TimeHelp asks and the version and data
 // servers). A small HTTP proxy on 127.0.0.1: the game's runs point http_proxy and https_proxy at it, so
 // no request leaves this machine. Usage: GameServer <port> <rootFolder>
-// The time URLs get the current Unix time in seconds; any other URL gets the file
-// <rootFolder>/<host>/<path>, else 404. CONNECT (https) is refused.
+// The time URLs get the current Unix time in seconds, unless the root folder holds a file for them; any
+// other URL gets the file <rootFolder>/<host>/<path>, else 404. CONNECT (https) is refused.
 using System;
 using System.IO;
 using System.Net;
@@ -51,7 +51,7 @@ public static class GameServer
             {
                 status = "405 Method Not Allowed";
             }
-            else if (Array.IndexOf(TimeUrls, uri.Host + uri.AbsolutePath) >= 0)
+            else if (Array.IndexOf(TimeUrls, uri.Host + uri.AbsolutePath) >= 0 && !File.Exists(Path.Combine(root, uri.Host + uri.AbsolutePath)))
             {
                 status = "200 OK";
                 body = Encoding.ASCII.GetBytes(DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString());
