@@ -79,10 +79,10 @@ public class HttpRequestManager : MonoBehaviour
                     finishCallBack(data);
             }
 
-            // Retries with no delay or limit, so the callback can fire once per failed attempt
-            // while the server stays down.
+            // Retries once: the retry itself does not request again, so the callback fires at most
+            // twice while the server stays down.
             if (FailedRequest)
-                Request<T>(url, finishCallBack, FailedDefaultInit, FailedRequest);
+                Request<T>(url, finishCallBack, FailedDefaultInit, false);
         }
     }
 }

@@ -152,22 +152,21 @@ public class SignAndVersionTests
     }
 
     [Fact]
-    public void RequestRetriesWithNewReplyUntilServerAnswersThenDecodesBase64Json()
+    public void RequestRetriesOnceWhileServerFailsThenDecodesBase64Json()
     {
         int calls = 0;
         GetVersionInfo last = null;
         HttpRequestManager.Instance.Request<GetVersionInfo>("http://www.data.example/info", info => { calls++; last = info; });
-        Player.Step(0.2f);
-        Assert.True(calls >= 2);
+        Player.Step(1f);
+        Assert.Equal(2, calls);
         Assert.Equal("", last.title);
 
         string reply = Path.Combine(GameFixture.ServerRoot, "www.data.example/info");
         Directory.CreateDirectory(Path.GetDirectoryName(reply));
         File.WriteAllText(reply, Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("{\"update\":true,\"version\":2.5,\"title\":\"新版本\"}")));
+        HttpRequestManager.Instance.Request<GetVersionInfo>("http://www.data.example/info", info => { calls++; last = info; });
         Player.Step(0.2f);
-        int answered = calls;
-        Player.Step(0.2f);
-        Assert.Equal(answered, calls);
+        Assert.Equal(3, calls);
         Assert.Equal("新版本", last.title);
         Assert.Equal(2.5f, last.version);
     }
