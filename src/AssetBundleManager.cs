@@ -204,9 +204,9 @@ public class AssetBundleManager : MonoBehaviour
                 return "OSX";
 
         }
-        // Every other platform, including the editor, gets null, and Path.Combine in Init throws
-        // ArgumentNullException on it.
-        return null;
+        // Every other platform, including the editor, gets the Android bundles, the game's own
+        // platform and the only bundles it ships.
+        return "Android";
     }
 
     /// <summary>
@@ -251,9 +251,9 @@ public class AssetBundleManager : MonoBehaviour
         // manifest bundle file there is named Android.
         m_LoadingAssetPath = Path.Combine(Application.streamingAssetsPath, AssetBundlesFodlerName);
         m_LoadingAssetPath = Path.Combine(m_LoadingAssetPath, GetPlatformName()) + "/";
-        // The manifest bundle shares the platform folder's name; the as-cast yields null if its
-        // main asset is not an AssetBundleManifest.
-        m_AssetBundleManifest = AssetBundle.LoadFromFile(m_LoadingAssetPath + GetPlatformName()).mainAsset as AssetBundleManifest;
+        // The manifest bundle shares the platform folder's name and holds the manifest under the
+        // asset name AssetBundleManifest.
+        m_AssetBundleManifest = AssetBundle.LoadFromFile(m_LoadingAssetPath + GetPlatformName()).LoadAsset<AssetBundleManifest>("AssetBundleManifest");
     }
 
     /// <summary>

@@ -106,7 +106,7 @@ namespace UnityEngine
         public Object asset { get { return isDone ? m_Asset : null; } }
     }
 
-    /// <summary>A bundle is a folder of asset files; the manifest bundle is the one named like its parent folder.</summary>
+    /// <summary>A bundle is a folder of asset files; the manifest bundle is the one named like its parent folder and holds the manifest (its main asset, and the asset AssetBundleManifest).</summary>
     public sealed class AssetBundle : Object
     {
         string m_Path;
@@ -129,6 +129,7 @@ namespace UnityEngine
             if (string.Equals(b.name, parent, StringComparison.OrdinalIgnoreCase))
             {
                 b.m_MainAsset = new AssetBundleManifest { name = "AssetBundleManifest" };
+                b.m_Loaded[typeof(AssetBundleManifest).FullName + "/AssetBundleManifest"] = b.m_MainAsset;
             }
             return b;
         }
