@@ -54,6 +54,14 @@ public class GL_Helper
     }
 
     /// <summary>
+    /// 叉积：b 在 o->a 左侧为正，右侧为负，共线为 0
+    /// </summary>
+    private static float Cross(Vector2 o, Vector2 a, Vector2 b)
+    {
+        return (a.x - o.x) * (b.y - o.y) - (a.y - o.y) * (b.x - o.x);
+    }
+
+    /// <summary>
     /// 绘制直线
     /// </summary>
     /// <param name="start"></param>
@@ -93,10 +101,11 @@ public class GL_Helper
         }
         if (pointMode == PointMode.ScreenPoint)
         {
+            // Converted in a copy, so the caller's list keeps its screen points and can be passed
+            // again.
+            points = new List<Vector2>(points);
             for (var i = 0; i < points.Count; i++)
             {
-                // Converted points are written back into the caller's list, so the same list
-                // passed again is scaled a second time.
                 points[i] = ScreenToGLPoint(points[i]);
             }
         }
@@ -105,13 +114,14 @@ public class GL_Helper
         {
             GL.LoadOrtho();
         }
-        // GL.LINES pairs vertices, so points 0-1, 2-3 and so on are separate segments, not a
-        // connected path.
+        // GL.LINES pairs vertices, so each segment i to i+1 gives both its ends and the segments
+        // join into one path.
         GL.Begin(GL.LINES);
         GL.Color(color);
-        for (var i = 0; i < points.Count; i++)
+        for (var i = 0; i < points.Count - 1; i++)
         {
             GL.Vertex(points[i]);
+            GL.Vertex(points[i + 1]);
         }
         GL.End();
         GL.PopMatrix();
@@ -131,6 +141,7 @@ public class GL_Helper
         }
         if (pointMode == PointMode.ScreenPoint)
         {
+            points = new List<Vector2>(points);
             for (var i = 0; i < points.Count; i++)
             {
                 points[i] = ScreenToGLPoint(points[i]);
@@ -144,15 +155,39 @@ public class GL_Helper
         }
         GL.Begin(GL.TRIANGLES);
         GL.Color(fillColor);
+        // Ear clipping: each triangle cuts off a corner that turns the way the outline winds (the
+        // sign of area) and holds no other point, so a concave polygon is filled only inside; n
+        // points give n-2 triangles. When a whole round finds no such corner (an outline that
+        // crosses itself), the next corner is cut anyway.
+        List<int> rest = new List<int>();
+        float area = 0;
         for (var i = 0; i < points.Count; i++)
         {
-            // Fans triangles out from points[0]: 5 points give (0,1,2), (0,2,3), (0,3,4), that is
-            // n-2 triangles.
-            if (i < points.Count - 2)
+            rest.Add(i);
+            area += Cross(Vector2.zero, points[i], points[(i + 1) % points.Count]);
+        }
+        for (int i = 0, tries = 0; rest.Count > 2; i = (i + 1) % rest.Count)
+        {
+            Vector2 a = points[rest[(i + rest.Count - 1) % rest.Count]];
+            Vector2 b = points[rest[i]];
+            Vector2 c = points[rest[(i + 1) % rest.Count]];
+            bool ear = Cross(a, b, c) * area > 0 || tries > rest.Count;
+            for (var j = 0; ear && tries <= rest.Count && j < rest.Count; j++)
             {
-                GL.Vertex(points[0]);
-                GL.Vertex(points[i + 1]);
-                GL.Vertex(points[i + 2]);
+                Vector2 p = points[rest[j]];
+                ear = p == a || p == b || p == c || Cross(a, b, p) * area < 0 || Cross(b, c, p) * area < 0 || Cross(c, a, p) * area < 0;
+            }
+            if (ear)
+            {
+                GL.Vertex(a);
+                GL.Vertex(b);
+                GL.Vertex(c);
+                rest.RemoveAt(i);
+                tries = 0;
+            }
+            else
+            {
+                tries++;
             }
         }
         GL.End();
