@@ -84,5 +84,7 @@ public class HttpRequestManager : MonoBehaviour
             if (FailedRequest)
                 Request<T>(url, finishCallBack, FailedDefaultInit, false);
         }
+        // Also aborts a request that timed out.
+        request.Dispose();
     }
 }

@@ -116,9 +116,17 @@ public class SoundManager : MonoBehaviour
             m_AudioClip_Dic.Add(SoundName, ac);
         }
 
-        m_AudioSource_Effect.PlayOneShot(ac);
-        // Set after PlayOneShot, so it does not loop that shot. It only affects a clip later
-        // played with Play.
+        // A one-shot never loops, so a looping effect plays as the source's clip; a later effect
+        // without loop lets that clip end.
+        if (loop)
+        {
+            m_AudioSource_Effect.clip = ac;
+            m_AudioSource_Effect.Play();
+        }
+        else
+        {
+            m_AudioSource_Effect.PlayOneShot(ac);
+        }
         m_AudioSource_Effect.loop = loop;
     }
 

@@ -122,6 +122,7 @@ public class TimeHelp
             DebugTools.LogNormal(string.Format("Get Server Fail, isDone:[{0}],Error:[{1}]", www.isDone, www.error));
 
         }
+        www.Dispose();
         RequestsLeft--;
 
     }

@@ -25,7 +25,7 @@ public class VersionUpdateManager : MonoSingleton<VersionUpdateManager>
         WWW www = new WWW(_url);
         yield return www;
 
-        if (www.isDone)
+        if (www.isDone && string.IsNullOrEmpty(www.error))
         {
             string data = www.text;
             DebugTools.LogNormal(string.Format("Read version info {0}", data));
@@ -36,12 +36,13 @@ public class VersionUpdateManager : MonoSingleton<VersionUpdateManager>
             }
         }
 
-        // Request errors are only logged, so _info can stay null and CheckVersionUpdate then
-        // returns early.
+        // Request errors are only logged and their body is not read, so _info can stay null and
+        // CheckVersionUpdate then returns early.
         if (!string.IsNullOrEmpty(www.error))
         {
             Debug.LogWarning(string.Format("Version update request warning : www {0}", www.error));
         }
+        www.Dispose();
     }
 
     private void SetVersionInfo(GetVersionInfo info)

@@ -351,6 +351,9 @@ namespace UnityEngine
         public string error { get { return isDone ? m_Error : null; } }
         public string text { get { return isDone ? System.Text.Encoding.UTF8.GetString(m_Bytes) : ""; } }
         public override bool keepWaiting { get { return !isDone; } }
+
+        /// <summary>Nothing to release here: the request holds no native resources.</summary>
+        public void Dispose() { }
     }
 }
 
