@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The daily sign-in and the version check (through the start program and the stand-in server), and
-/// the streak rules of SignDataRecord. In the engine collection: the data folders are prepared through
-/// the game's own saves in this process.
+/// The daily sign-in and the version check (through the start program and the stand-in server), the
+/// streak rules of SignDataRecord, and the time sync and data requests in this process. In the engine
+/// collection: the data folders are prepared through the game's own saves in this process.
 /// </summary>
 [Collection("engine")]
 public class SignAndVersionTests
