@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using static DebugTools;
 
@@ -134,11 +135,17 @@ public class PopWindowManager : MonoSingleton<PopWindowManager>
     /// </summary>
     public void OnPopClosed(PopWindowBase popInstance)
     {
-        // Always removes the head, whatever popInstance is, so a window must only close while it
-        // is at the head.
-        if (m_ProcessedWindows.Count > 0)
+        // Removes the head only when popInstance is the head; a window closed while queued behind
+        // it, or closed again, just leaves the queue, and the open head stays.
+        if (m_ProcessedWindows.Count > 0 && m_ProcessedWindows.Peek() == popInstance)
         {
             m_ProcessedWindows.Dequeue();
+        }
+        else
+        {
+            m_ProcessedWindows = new Queue<PopWindowBase>(m_ProcessedWindows.Where(x => x != popInstance));
+            UpdateMaskVisible();
+            return;
         }
         if (m_ProcessedWindows.Count > 0)
         {

@@ -3,7 +3,7 @@ using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The settings pop's audio toggle and links (through the start program) and the reward ad paths of AdPlayManager.</summary>
+/// <summary>The settings pop's audio toggle and links (through the start program), the reward ad paths of AdPlayManager and the pop queue.</summary>
 [Collection("engine")]
 public class SettingsAndAdsTests
 {
@@ -62,5 +62,20 @@ public class SettingsAndAdsTests
         Player.Step(1f);
         Assert.Equal("999999", LanguageManager.Instance.GetText("999999"));
     }
-}
 
+    [Fact]
+    public void ClosingAPopQueuedBehindAnotherLeavesTheOpenOneAtTheHead()
+    {
+        PopWindowManager pops = MonoSingleton<PopWindowManager>.Instance;
+        Pop_MoreGame more = pops.OpenWindow<Pop_MoreGame>(PopWindowName.Pop_MoreGame);
+        Pop_Setting setting = pops.OpenWindow<Pop_Setting>(PopWindowName.Pop_Setting);
+        pops.CloseWindow(PopWindowName.Pop_Setting);
+        Player.Step(1f);
+        Assert.True(more.IsOpen);
+        Assert.False(setting.IsOpen);
+        Assert.Equal(1, pops.openPopWindowCount);
+        more.Close();
+        Player.Step(1f);
+        Assert.Equal(0, pops.openPopWindowCount);
+    }
+}
