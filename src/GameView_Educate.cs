@@ -118,6 +118,7 @@ public class GameView_Educate : GameViewBase
         _releaseSpeed = Singleton<GameDataManager>.Instance._GameConfig.TeacherChaseReleaseSpeed;
         _ChaseCountDown = Singleton<GameDataManager>.Instance._GameConfig.ChaseCountDown;
 
+        _gameState = 0;
         _TeacherProgress = 0f;
         _StudentProgress = _studentProgressBegine;
         _studentMoveTimer = 0f;

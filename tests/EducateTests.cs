@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The educate chase after a riddle level (through the start program).</summary>
@@ -33,5 +34,25 @@ public class EducateTests
         Assert.Contains("Txt_HP text \"11\"", StartProgram.Screen(output, 2));
         Assert.Single(Regex.Matches(output, "showRewardAd"));
         Assert.Contains("HeartPoint text \"16\"", StartProgram.Screen(output, 3));
+    }
+}
+
+/// <summary>The chase's round state, in-process.</summary>
+[Collection("engine")]
+public class EducateRulesTests
+{
+    [Fact]
+    public void ChaseClosedDuringPlayAndOpenedAgainStandsStillThroughTheCountdown()
+    {
+        GameViewManager views = MonoSingleton<GameViewManager>.Instance;
+        GameView_Educate view = views.OpenWindow<GameView_Educate>(GameViewName.GameView_Educate);
+        Player.Step(4.5f);
+        view.Btn_CloseWindow();
+        views.OpenWindow<GameView_Educate>(GameViewName.GameView_Educate);
+        Player.Step(1f);
+        Assert.True(Player.Click("GameView_Educate/Btn_Chase"));
+        Assert.Equal(0.3f, view.student.value);
+        Assert.Equal(0f, view.teacher.value);
+        view.Close();
     }
 }
