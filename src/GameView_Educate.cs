@@ -163,18 +163,18 @@ public class GameView_Educate : GameViewBase
 
         _StudentProgress = _studentProgressBegine + (1 - _studentProgressBegine) * (_studentMoveTimer / _studentMoveTime);
 
-        // The teacher drifts back at _releaseSpeed per second and this value is not clamped, so
-        // without taps it can drop below zero.
+        // The teacher drifts back at _releaseSpeed per second and stops at zero.
         _TeacherProgress -= _releaseSpeed * Time.deltaTime;
+        _TeacherProgress = Mathf.Max(0, _TeacherProgress);
 
         UpdateProgressBar();
-        // Both checks run in the same frame, so if the student reaches the end and is also caught,
-        // Fail and then Suc both fire.
+        // Only one result per round: if the student reaches the end in the frame it is also
+        // caught, Fail fires and Suc does not.
         if (_StudentProgress >= 1)
         {
             Fail();
         }
-        if (_TeacherProgress >= _StudentProgress)
+        else if (_TeacherProgress >= _StudentProgress)
         {
             Suc();
         }
