@@ -67,6 +67,11 @@ public class SettingsAndAdsTests
     public void ClosingAPopQueuedBehindAnotherLeavesTheOpenOneAtTheHead()
     {
         PopWindowManager pops = MonoSingleton<PopWindowManager>.Instance;
+        foreach (PopWindowBase left in Object.FindObjectsOfType<PopWindowBase>())
+        {
+            left.Close();
+        }
+        Player.Step(1f);
         Pop_MoreGame more = pops.OpenWindow<Pop_MoreGame>(PopWindowName.Pop_MoreGame);
         Pop_Setting setting = pops.OpenWindow<Pop_Setting>(PopWindowName.Pop_Setting);
         pops.CloseWindow(PopWindowName.Pop_Setting);
