@@ -130,11 +130,12 @@ public class GameView_Riddle : GameViewBase
             DebugTools.LogWarning(string.Format("解密界面 数据访问 , index= {0}", index));
             return;
         }
+        // The progress follows the clamped index, so the answer reads the step shown.
+        _curData._RiddleLevelState.PlayProgress = index;
 
         DebugTools.LogNormal(string.Format("进入解密关卡,ID = {0}", _curData.ID));
-        // The text uses _currentPlayIndex, while the number shown and the trigger use the clamped
-        // index, so the two can differ when the index is clamped.
-        var plotAssetName = LanguageManager.Instance.GetText(_curData._RiddleTextConfigs[_currentPlayIndex].PlotID);
+        // The text, the number shown and the trigger all use the clamped index.
+        var plotAssetName = LanguageManager.Instance.GetText(_curData._RiddleTextConfigs[index].PlotID);
         plotLabel.SetMessage(string.Format("{0}.{1}", index + 1, plotAssetName));
         plotLabel.Play();
 

@@ -3,7 +3,8 @@ using Xunit;
 
 /// <summary>
 /// The riddle game: a level played through to the next level's unlock (start program), and the rules
-/// it rests on (in-process): trigger overlap and the level's HP cost, HP refusal, hint paid once.
+/// it rests on (in-process): trigger overlap and the level's HP cost, HP refusal, hint paid once, a saved
+/// step past the level's last.
 /// </summary>
 [Collection("engine")]
 public class RiddleTests
@@ -161,5 +162,30 @@ public class RiddleTests
             Player.Step(1f);
         }
     }
-}
 
+    [Fact]
+    public void ProgressSavedPastTheLastStepPlaysTheLastStep()
+    {
+        ClearScreen();
+        Data.LoadLevel(1002);
+        Data._CurrentRiddleData._RiddleLevelState.PlayProgress = 2;
+        try
+        {
+            MonoSingleton<GameViewManager>.Instance.OpenWindow<GameView_Riddle>(GameViewName.GameView_Riddle);
+            Player.Step(1f);
+            Assert.Contains("plotLabel text \"2.", Player.PrintScreen());
+            Data.ChangeHP(10);
+            // Level 1001's help, left up by an earlier test, would cover the board: closed, and its guide skipped.
+            Player.Click("GameView_Riddle/help/btnClose");
+            Player.Key(KeyCode.KeypadEnter);
+            Player.Step(1f);
+            Submit(748, 420);
+            Assert.Contains("Pop_Riddle_AllRight", Player.PrintScreen());
+        }
+        finally
+        {
+            Data._CurrentRiddleData._RiddleLevelState.PlayProgress = 0;
+            Data.SaveLevelPlayStatus();
+        }
+    }
+}
