@@ -35,9 +35,9 @@ public class Pop_OffLineBonus : PopWindowBase
     {
         Singleton<AdPlayManager>.Instance.PlayReward(() =>
         {
-            Close();
-            // OnClose reads bonusScale, so this value decides whether the grant is doubled.
+            // OnClose reads bonusScale, so it is set before Close to double the grant.
             bonusScale = 2f;
+            Close();
             EventCentre.Broadcast(GameEventType.AD_OffLine, new AD_OffLineArgs() { isAdBonus = true });       
         });
     }
