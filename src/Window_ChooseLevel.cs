@@ -62,14 +62,14 @@ public class Window_ChooseLevel : WindowBase
         var levelCount = Mathf.Min(triggerDatas.Count, levels.Count);
         DebugTools.LogNormal(string.Format("Read Level: Config Count = {0},Trigger Count = {1}", levels.Count, triggerDatas.Count), new Color(.9f, .5f, .7f));
 
-        // Integer division already floors, so only full pages of six are built; with 14 levels
-        // this gives 2 pages and levels 1013 and 1014 get no slot.
-        int pageCount = Mathf.FloorToInt(levelCount / LEVEL_PER_PAGE);
+        // Pages of six, the last one partial: with 14 levels this gives 3 pages, the third holding
+        // levels 1013 and 1014.
+        int pageCount = Mathf.CeilToInt(levelCount / (float)LEVEL_PER_PAGE);
         int key = 1;
         for (int p = 0; p < pageCount; p++)
         {
             var page = new List<int>();
-            for (int t = 0; t < LEVEL_PER_PAGE; t++)
+            for (int t = 0; t < LEVEL_PER_PAGE && key <= levelCount; t++)
             {
                 // Level IDs start at 1001 and run on across pages, so page p slot t holds 1001 +
                 // p*6 + t.
