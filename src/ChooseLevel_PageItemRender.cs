@@ -46,12 +46,12 @@ public class ChooseLevel_PageItemRender : DynamicInfinityItem
     {
         curLevelsRenders = GetComponentsInChildren<LevelRenderNode>();
         int lvLastUnlock = Singleton<GameDataManager>.Instance.GetLastUnlockLevelID();
-        LevelRenderNode curRenderLevel = null;
 
         int len = curLevelsRenders.Length;
         for (int i = 0; i < len; i++)
         {
-            curRenderLevel = curLevelsRenders[i];
+            // Declared per node, so each click handler keeps its own node.
+            LevelRenderNode curRenderLevel = curLevelsRenders[i];
             // Reset clears old listeners, so a re-render does not stack click handlers.
             curRenderLevel.Reset();
             // Repeat wraps the child index into 0..5, so with more than six nodes later ones reuse
