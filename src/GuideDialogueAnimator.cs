@@ -54,7 +54,7 @@ public class GuideDialogueAnimator : IGuidePoint {
         _breakFlag = true;
         _nextTxtFlag = true;
 
-        current.Hide();
+        current?.Hide();
     }
 
     public override string ToString()
@@ -74,7 +74,8 @@ public class GuideDialogueAnimator : IGuidePoint {
             current = setting;
             setting._mainAnimNode.gameObject.SetActive(true);
             setting._mainAnimNode.Play(setting._Animator_EnterClip, -1, float.NegativeInfinity);
-            // Waits for the length of the state that layer 0 reports right after Play.
+            // Waits a frame, so layer 0 reports the state Play started, then for its length.
+            yield return null;
             var enterClip = setting._mainAnimNode.GetCurrentAnimatorStateInfo(0);
             yield return new WaitForSeconds(enterClip.length);
 
@@ -96,6 +97,7 @@ public class GuideDialogueAnimator : IGuidePoint {
             }
 
             setting._mainAnimNode.Play(setting._Animator_FinishClip, -1, float.NegativeInfinity);
+            yield return null;
             var finishClip = setting._mainAnimNode.GetCurrentAnimatorStateInfo(0);
             yield return new WaitForSeconds(finishClip.length);
             setting._mainAnimNode.gameObject.SetActive(false);
