@@ -62,9 +62,8 @@ public class BonusButton : MonoBehaviour
         if (m_lifeTime > 0)
         {
             m_lifeTime -= Time.deltaTime;
-            // Strictly below zero, so a countdown landing exactly on 0 is not hidden here and
-            // stops counting down.
-            if (m_lifeTime < 0)
+            // A countdown that reaches 0 exactly hides the button too.
+            if (m_lifeTime <= 0)
             {
                 DeleteBonus();
             }

@@ -56,10 +56,12 @@ public class GuideManager : MonoSingleton<GuideManager>
             StopCoroutine(_GuideLoop);
 
         if (onExitGuide != null)
+        {
             onExitGuide();
+            onExitGuide = null;
+        }
 
-        // A null onComplete leaves the previous callback in place, and that callback will then run
-        // again when this guide exits.
+        // A null onComplete leaves this guide with no exit callback.
         if (onComplete != null)
             onExitGuide = onComplete;
 

@@ -25,6 +25,8 @@ public class GuideMask : BaseGuideMask
         // The mask blocks clicks only while visible, and this changes at once, before the fade
         // ends.
         mask.raycastTarget = isMaskVisible;
+        // A fade still running is killed, so its completion cannot end this one early.
+        mask.DOKill();
         isFading = true;
 
         if (visible)

@@ -31,9 +31,9 @@ public class Pop_Sign : PopWindowBase
 
     void NormalSign()
     {
-        TrySign();
-        // Broadcast even when TrySign fails, because TrySign only logs and closes.
-        EventCentre.Broadcast(GameEventType.OnSignSuc, new OnSignSucArgs() { continuesDay = SignManager.Instance.Get7DayContinue(), isAdBonus = false });
+        // Broadcast only when TrySign signed; on failure it only logs and closes.
+        if (TrySign())
+            EventCentre.Broadcast(GameEventType.OnSignSuc, new OnSignSucArgs() { continuesDay = SignManager.Instance.Get7DayContinue(), isAdBonus = false });
     }
 
     void AdSign()
@@ -42,23 +42,24 @@ public class Pop_Sign : PopWindowBase
         {
             // Must be set before TrySign, because AfterSign reads it when computing the grant.
             isDouble = true;
-            TrySign();
-
-            EventCentre.Broadcast(GameEventType.OnSignSuc, new OnSignSucArgs() { continuesDay = SignManager.Instance.Get7DayContinue(), isAdBonus = true });
+            if (TrySign())
+                EventCentre.Broadcast(GameEventType.OnSignSuc, new OnSignSucArgs() { continuesDay = SignManager.Instance.Get7DayContinue(), isAdBonus = true });
         });
     }
 
-    void TrySign()
+    bool TrySign()
     {
         if(SignManager.Instance.TrySign())
         {
             AfterSign();
+            return true;
         }
         else
         {
             DebugTools.LogNormal("PopSign -> TrySign Error", Color.red);
             // Closes without the delay and grants nothing.
             CloseImmediate();
+            return false;
         } 
     }
 

@@ -260,8 +260,10 @@ public class UIRoot : MonoBehaviour
         {
             shakeTweener.Pause();
             // Complete is called after Pause so the tween finishes at once, and the position is
-            // reset to zero here too.
+            // reset to zero here too. Complete does nothing on an endless loop, so the tween is
+            // also killed.
             shakeTweener.Complete();
+            m_RegionResolutionTran.DOKill();
             shakeTweener = null;
             m_RegionResolutionTran.anchoredPosition = Vector2.zero;
         }

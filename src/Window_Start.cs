@@ -75,6 +75,8 @@ public class Window_Start : WindowBase
         // start the game.
         if (!isStandby)
         {
+            // The intro timer is broken, so standby is not shown a second time.
+            MonoSingleton<TimerManager>.Instance.BreakTimer("anim toggle");
             ShowStandby();
         }
         else
