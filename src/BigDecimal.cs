@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Numerics;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 /// <summary>
@@ -132,8 +133,9 @@ public class BigDecimal
     }
 
     /// <summary>
-    /// forInsert must be bare digits, and insertPtr is how many characters stay left of the point.
-    /// A negative insertPtr pads zeros first, so "5" with -2 becomes ".005" and then "0.005".
+    /// forInsert must be digits with an optional leading '-', and insertPtr is how many characters
+    /// stay left of the point, the '-' included. A negative insertPtr pads zeros first, so "5" with
+    /// -2 becomes ".005" and then "0.005".
     /// </summary>
     static string InsertFloatPoint(string forInsert, int insertPtr, bool subToInt)
     {
@@ -141,6 +143,13 @@ public class BigDecimal
         {
             Debug.LogError($"InsertFloatPointError : {forInsert} has float value");
             return forInsert;
+        }
+        // The digits get their point without the sign, so "-25" with 1 becomes "-0.25"; a value cut
+        // to "0" takes no sign.
+        if (forInsert[0] == '-')
+        {
+            var unsigned = InsertFloatPoint(forInsert.Substring(1), insertPtr - 1, subToInt);
+            return unsigned == "0" ? unsigned : "-" + unsigned;
         }
         if (insertPtr >= forInsert.Length) return forInsert;
         var insertResult = forInsert;
@@ -158,7 +167,8 @@ public class BigDecimal
             insertResult = insertResult.TrimEnd('0');
         }
         insertResult = insertResult.TrimEnd('.');
-        if (insertResult[0] == '.') insertResult = insertResult.Insert(0, "0");
+        // Cutting a value below 1 to an integer leaves nothing, which is "0".
+        if (insertResult.Length == 0 || insertResult[0] == '.') insertResult = insertResult.Insert(0, "0");
         return insertResult;
     }
 
@@ -320,7 +330,7 @@ public class BigDecimal
         if (floatMaxLen > 0)
         {
             result = InsertFloatPoint(result, result.Length - floatMaxLen, lossToInt);
-            result = result.TrimEnd('0'); //小数部分去掉0       
+            if (result.Contains(".")) result = result.TrimEnd('0'); //小数部分去掉0       
         }
         // "1250"-"0375" gives "08.75", and trimming leaves "8.75". Equal operands trim to empty,
         // which the next line turns into "0".
@@ -370,7 +380,7 @@ public class BigDecimal
             // ignoreLeftIntIndex digits are treated as already covered by the K..T units. With 15,
             // the 16-digit "1234567890123456" gives "1.23 aa", and a 19-digit value gives level 1,
             // "ab".
-            var digit = Mathf.Max(0,m.Value.Length - ignoreLeftIntIndex);
+            var digit = Mathf.Max(0,numberStr.Length - ignoreLeftIntIndex);
             var unit = (digit - 1) / 3;
             int leftDigit = (digit) % 3;
             if (leftDigit == 0) leftDigit = 3;
@@ -464,21 +474,28 @@ public class BigDecimal
     public static string Pow(float a, int ex)
     {
         // The base's fraction digits are multiplied by ex. 1.5^3 is 15^3=3375 with 3 fraction
-        // digits, giving "3.375".
+        // digits, giving "3.375". A negative ex divides 1 by the power, cut to 20 fraction digits.
         BigInteger Result, Base;
         int BaseFloatLen = 0;
-        string BaseStr = a.ToString();
+        // The float's text has a '.' point and no exponent, whatever the culture and magnitude.
+        string BaseStr = a.ToString("0." + new string('#', 45), CultureInfo.InvariantCulture);
         int fPtr = BaseStr.IndexOf(".");
         if (fPtr != -1)
         {
             BaseFloatLen = BaseStr.Length - 1 - fPtr;
             BaseStr = BaseStr.Remove(fPtr, 1);
         }
-        Result = BigInteger.Parse(BaseStr);
+        Result = BigInteger.One;
         Base = BigInteger.Parse(BaseStr);
-        for (int i = 0; i < ex - 1; i++) Result *= Base;
+        for (int i = 0; i < System.Math.Abs(ex); i++) Result *= Base;
+        int ResultFloatLen = BaseFloatLen * ex;
+        if (ex < 0)
+        {
+            ResultFloatLen = 20;
+            Result = BigInteger.Pow(10, BaseFloatLen * -ex + ResultFloatLen) / Result;
+        }
         string ResultStr = Result.ToString();
-        return InsertFloatPoint(ResultStr, ResultStr.Length - BaseFloatLen * ex, false);
+        return InsertFloatPoint(ResultStr, ResultStr.Length - ResultFloatLen, false);
     }
 
     /// <summary>

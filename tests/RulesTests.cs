@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using CharacterFSM;
 using UnityEngine;
@@ -37,6 +38,34 @@ public class RulesTests
 
         File.WriteAllText(main, "damaged");
         Assert.Equal(7, LocalDataManager.Load<SaveSample>().value);
+    }
+
+    [Fact]
+    public void BigDecimalKeepsIntegerZerosSignsAndLeadingDigits()
+    {
+        Assert.Equal("10", BigDecimal.Sub("10.5", "0.5"));
+        Assert.Equal("-0.25", BigDecimal.Mul("-0.5", "0.5"));
+        Assert.Equal("-0.025", BigDecimal.Mul("-0.05", "0.5"));
+        Assert.Equal("0", BigDecimal.Mul("0.5", "0.5", true));
+        Assert.Equal("-1.23 aa", BigDecimal.ToScientific("-1234567890123456"));
+    }
+
+    [Fact]
+    public void BigDecimalPowTakesAnyExponentAndFloatText()
+    {
+        Assert.Equal("1", BigDecimal.Pow(1.5f, 0));
+        Assert.Equal("4", BigDecimal.Pow(0.5f, -2));
+        Assert.Equal("100000000000000000000", BigDecimal.Pow(1e10f, 2));
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal("2.25", BigDecimal.Pow(1.5f, 2));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
