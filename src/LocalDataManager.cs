@@ -46,7 +46,14 @@ public class LocalDataManager
 
         var data = default(T);
         var decrypt = Decrypt(file);
-        data = JsonUtility.FromJson<T>(decrypt);
+        // Malformed text throws ArgumentException; it counts as a damaged save like empty text.
+        try
+        {
+            data = JsonUtility.FromJson<T>(decrypt);
+        }
+        catch (ArgumentException)
+        {
+        }
         if (data == null)
         {
             Log($"存档损坏 {filePath} , 原内容{file}, 翻译内容 {decrypt}");
@@ -80,7 +87,14 @@ public class LocalDataManager
         var filePath = GetFileBackupPath<T>();
         var file = FileManager.ReadFile(filePath);
         var decrypt = Decrypt(file);
-        return JsonUtility.FromJson<T>(decrypt);
+        try
+        {
+            return JsonUtility.FromJson<T>(decrypt);
+        }
+        catch (ArgumentException)
+        {
+            return default(T);
+        }
     }
 
     static bool SaveBackUp<T>(string decrypt)

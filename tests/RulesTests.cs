@@ -30,14 +30,20 @@ public class RulesTests
     [Fact]
     public void SavesAreEncryptedAndDamagedMainFileFallsBackToBackup()
     {
-        LocalDataManager.Save(new SaveSample { value = 7 });
+        LocalDataManager.Save(new SaveSample { value = 1234567890 });
         string folder = Path.Combine(Application.persistentDataPath, "Local");
         string main = Path.Combine(folder, NETCore.Encrypt.EncryptProvider.Md5("SaveSample", NETCore.Encrypt.MD5Length.L16));
         Assert.DoesNotContain("value", File.ReadAllText(main));
-        Assert.Equal(7, LocalDataManager.Load<SaveSample>().value);
+        Assert.Equal(1234567890, LocalDataManager.Load<SaveSample>().value);
 
+        byte[] cipher = Convert.FromBase64String(File.ReadAllText(main));
         File.WriteAllText(main, "damaged");
-        Assert.Equal(7, LocalDataManager.Load<SaveSample>().value);
+        Assert.Equal(1234567890, LocalDataManager.Load<SaveSample>().value);
+
+        // A damaged first block decrypts to malformed text.
+        cipher[0] ^= 1;
+        File.WriteAllText(main, Convert.ToBase64String(cipher));
+        Assert.Equal(1234567890, LocalDataManager.Load<SaveSample>().value);
     }
 
     [Fact]
