@@ -157,12 +157,12 @@ public class GameDataManager : Singleton<GameDataManager>
     }
 
     /// <summary>
-    /// The first play of a level costs 1 HP (see GameStatistics). Without it a message shows and the
-    /// shop opens.
+    /// The first play of a level costs HpChangeFirstEnterRiddleGame (see GameStatistics). Without it a
+    /// message shows and the shop opens.
     /// </summary>
     public bool CanPayForLevel()
     {
-        if (_CurrentRiddleData._RiddleLevelState.PlayCount == 0 && _PlayerData.heartPoint < 1)
+        if (_CurrentRiddleData._RiddleLevelState.PlayCount == 0 && _PlayerData.heartPoint + _GameConfig.HpChangeFirstEnterRiddleGame < 0)
         {
             UIRoot.Instance.ShowMessageCenter("体力不足 无法进入关卡");
             MonoSingleton<PopWindowManager>.Instance.OpenWindow<Pop_Shop_HP>(PopWindowName.Pop_Shop_HP)

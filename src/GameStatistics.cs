@@ -60,10 +60,10 @@ public class GameStatistics
     void OnEnterRiddleGame()
     {
         RiddleLevelState levelState = Singleton<GameDataManager>.Instance._CurrentRiddleData._RiddleLevelState;
-        // HP is charged only on the first play of a level; replays are free.
+        // HP is charged only on the first play of a level, as configured; replays are free.
         if (levelState.PlayCount == 0)
         {
-            Singleton<GameDataManager>.Instance.ChangeHP_By_Notice(-1);
+            Singleton<GameDataManager>.Instance.ChangeHP_By_Notice(Singleton<GameDataManager>.Instance._GameConfig.HpChangeFirstEnterRiddleGame);
         }
 
         // Incremented after the HP check, so the check sees the count before this entry.

@@ -31,9 +31,9 @@ public class EducateTests
         string chase = "click Btn_Educate\nstep 4.5\n" + string.Concat(Enumerable.Repeat("click Btn_Chase\n", 14)) + "step 2\n";
         string output = StartProgram.Run(RiddleTests.PlayLevel1001 + chase + "click Btn_Bonus\nstep 3\nclick GuideMask/Pass\nstep 1\n" +
             "click Level_1\nstep 3\ntap 368 380\nclick btnExpose\nstep 3\n" + chase + "screen\nclick Btn_AdBonus\nstep 3\nscreen");
-        Assert.Contains("Txt_HP text \"11\"", StartProgram.Screen(output, 2));
+        Assert.Contains("Txt_HP text \"12\"", StartProgram.Screen(output, 2));
         Assert.Single(Regex.Matches(output, "showRewardAd"));
-        Assert.Contains("HeartPoint text \"16\"", StartProgram.Screen(output, 3));
+        Assert.Contains("HeartPoint text \"17\"", StartProgram.Screen(output, 3));
     }
 }
 

@@ -69,12 +69,12 @@ public class RiddleTests
         string riddle = StartProgram.Screen(output, 0);
         Assert.Contains("board sprite=Level_1001", riddle);
         Assert.Contains("plotLabel text \"1.", riddle);
-        Assert.Contains("Txt_HP text \"9\"", riddle);
+        Assert.Contains("Txt_HP text \"10\"", riddle);
         Assert.Contains("Pop_Riddle_AllRight", StartProgram.Screen(output, 1));
         string map = StartProgram.Screen(output, 2);
         Assert.Matches("Level_1 .*\\n.*\\n.*\\n.*State\\n *Done", map);
         Assert.Matches("Level_2 .*\\n.*\\n.*\\n.*State\\n *PlayNotice", map);
-        Assert.Contains("HeartPoint text \"11\"", map);
+        Assert.Contains("HeartPoint text \"12\"", map);
         Assert.Contains("board sprite=Level_1002", StartProgram.Screen(output, 3));
     }
 
@@ -110,13 +110,18 @@ public class RiddleTests
         Assert.False(Data.ChangeHP_By_Notice(-1));
         Assert.Equal(0, Data.HeartPoint);
 
+        // Past level 1002 the first entry costs 2 HP.
+        Data.ChangeHP(1);
         Data.LoadLevel(1006);
         Assert.False(Data.CanPayForLevel());
         Player.Step(0.5f);
         Assert.Contains("体力不足 无法进入关卡", Player.PrintScreen());
         Assert.True(Player.Click("Pop_Shop_HP/Btn_Close"));
         Player.Step(1f);
-        Data.ChangeHP(10);
+        // Above the auto-recover cap, so no recovery mixes in.
+        Data.ChangeHP(12);
+        MonoSingleton<GameViewManager>.Instance.OpenWindow<GameView_Riddle>(GameViewName.GameView_Riddle);
+        Assert.Equal(10, Data.HeartPoint);
     }
 
     [Fact]
