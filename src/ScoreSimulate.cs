@@ -39,26 +39,26 @@ public class ScoreSimulate : IScoreSimulate
 		GenBasicBonus();
 	}
 
-	private int Level2Score()
+	private int Level2Score(int lv)
 	{
 		int num = 0;
 		int num2 = 700;
-		if (_lv <= 0)
+		if (lv <= 0)
 		{
 			num = 0;
 			num2 = 400;
 		}
-		else if (_lv >= 7)
+		else if (lv >= 7)
 		{
 			num = 700;
 			num2 = 700;
 		}
 		else
 		{
-			// At level 3 each student scores in [500,550). Level 0 uses [0,400), and level 7 and
+			// A student in bucket 3 scores in [500,550). Bucket 0 uses [0,400), and bucket 7 and
 			// up gives exactly 700.
-			num = 350 + _lv * 50;
-			num2 = 400 + _lv * 50;
+			num = 350 + lv * 50;
+			num2 = 400 + lv * 50;
 		}
 		return UnityEngine.Random.Range(num, num2);
 	}
@@ -74,20 +74,19 @@ public class ScoreSimulate : IScoreSimulate
 		int num3 = 0;
 		for (int i = 0; i < num; i++)
 		{
-			// Counts are floored. When probabilities sum exactly to 1, the last bucket takes the
-			// rounding remainder. For 10 students at 0.25/0.25/0.5, the counts are 2, 2, 5 and the
-			// last becomes 6.
+			// Counts are floored. When probabilities sum to 1, within float error, the last bucket
+			// takes the rounding remainder. For 10 students at 0.25/0.25/0.5, the counts are 2, 2,
+			// 5 and the last becomes 6.
 			_scoreDistribute[i] = (int)((float)_totalStudentNumber * probability[i]);
 			_scoreDistribute[i] = Mathf.Clamp(_scoreDistribute[i], 0, _totalStudentNumber);
 			num3 += _scoreDistribute[i];
 			num2 += probability[i];
-			// A cumulative sum above 1 throws. Float error can keep the sum from equalling 1
-			// exactly, and then no remainder is added.
-			if (num2 > 1f)
+			// A cumulative sum above 1, beyond float error, throws.
+			if (num2 > 1f && !Mathf.Approximately(num2, 1f))
 			{
 				throw new Exception("考试成绩分数分布异常");
 			}
-			if (num2 == 1f)
+			if (Mathf.Approximately(num2, 1f))
 			{
 				int num4 = _totalStudentNumber - num3;
 				_scoreDistribute[i] += num4;
@@ -99,7 +98,7 @@ public class ScoreSimulate : IScoreSimulate
 		{
 			for (int k = _scoreDistribute[j]; k > 0; k--)
 			{
-				num5 += Level2Score();
+				num5 += Level2Score(j);
 			}
 		}
 		// With zero students this divides by zero and throws.

@@ -148,7 +148,8 @@ public class HangUpRulesTests
         Pop_MonthTest pop = MonoSingleton<PopWindowManager>.Instance.OpenWindow<Pop_MonthTest>(PopWindowName.Pop_MonthTest);
         Assert.Equal("5人 2人 1人 0人 2人 0人 0人 0人", string.Join(" ",
             Enumerable.Range(0, 8).Select(i => pop._scoreTotal.GetChild(i).GetComponent<UnityEngine.UI.Text>().text)));
-        Assert.InRange(int.Parse(pop._averageScore.text), 0, 399);
+        // Each band scores in its own range: 0-399, 400-449, 450-499, ...
+        Assert.InRange(int.Parse(pop._averageScore.text), 235, 459);
         // 1.11^1*1*310*10*0.15 + 1.155^1*1*10*1.4
         Assert.Equal(" 532.32", pop._bonus.text);
         Assert.True(Player.Click("Pop_MonthTest/GetBonusAD"));
@@ -156,11 +157,24 @@ public class HangUpRulesTests
         Assert.False(pop.IsOpen);
         Assert.Equal("2596.96", Data.LearnPoint);
 
-        // From exam level 7 on every student scores 700.
+        // From exam level 7 on the last row: bands 600-649, 650-699 and 700.
         ScoreSimulate top = new ScoreSimulate(1f);
         top.Create(12);
         Assert.Equal(new[] { 0, 0, 0, 0, 0, 1, 2, 7 }, top._scoreDistribute);
-        Assert.Equal(700, top._averageScore);
+        Assert.InRange(top._averageScore, 680, 694);
+
+        // Shares in tenths add up to a float a little above 1.
+        float[] shares = Data._ScoreSimulateConfigs.scoreSimulateConfigs[0].scoreArray;
+        Data._ScoreSimulateConfigs.scoreSimulateConfigs[0].scoreArray = new[] { 0f, 0f, 0f, 0.1f, 0.2f, 0.4f, 0.1f, 0.2f };
+        try
+        {
+            top.Create(0);
+            Assert.Equal(new[] { 0, 0, 0, 1, 2, 4, 1, 2 }, top._scoreDistribute);
+        }
+        finally
+        {
+            Data._ScoreSimulateConfigs.scoreSimulateConfigs[0].scoreArray = shares;
+        }
     }
 
     [Fact]
