@@ -63,8 +63,10 @@ public class ClassCommittee : GameBase
     public void PatrolStart(float duration)
     {
         DebugTools.LogNormal(string.Format("班委巡逻 {0}",duration));
-        // Re-adding under KEY_NAME is relied on to replace any running timer.
+        // Re-adding under KEY_NAME is relied on to replace any running timer; a pending timeout
+        // finish of the previous patrol is broken so that it never fires.
         MonoSingleton<TimerManager>.Instance.AddTimer(KEY_NAME, duration, TimeOut);
+        MonoSingleton<TimerManager>.Instance.BreakTimer(TIMEOUT_KEY_NAME);
         currentPatrolDestination = patrolRight;
 
         m_rt.anchoredPosition = currentPatrolDestination;

@@ -120,14 +120,14 @@ public class FSMSystem
         }
 
         // Update the currentStateID and currentState		
-        currentStateID = id;
         foreach (FSMState state in states)
         {
-            if (state.ID == currentStateID)
+            if (state.ID == id)
             {
                 // Do the post processing of the state before setting the new one
                 currentState.DoBeforeLeaving();
 
+                currentStateID = id;
                 currentState = state;
 
                 // Reset the state to its desired condition before it can reason or act

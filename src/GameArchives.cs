@@ -136,13 +136,14 @@ public class RiddleGameData
     public int LevelCount { get; }
 
     /// <summary>
-    /// True only when level config, a non-empty text list and level state are all present.
+    /// True only when level config, trigger config, a non-empty text list and level state are all
+    /// present.
     /// </summary>
     public bool IsWholeData
     {
         get
         {
-            return _RiddleLevelConfig != null && _RiddleTextConfigs != null && _RiddleTextConfigs.Count > 0 && _RiddleLevelConfig != null && _RiddleLevelState != null;
+            return _RiddleLevelConfig != null && _RiddleTextConfigs != null && _RiddleTextConfigs.Count > 0 && _RiddleTriggerConfig != null && _RiddleLevelState != null;
         }
     }
 
@@ -158,7 +159,7 @@ public class RiddleGameData
         //关卡配置
         _RiddleLevelConfig = Singleton<GameDataManager>.Instance._RiddleLevelConfigs.Get(levelID);
         //剧情配置
-        _RiddleTextConfigs = _RiddleLevelConfig.GetPlots();
+        _RiddleTextConfigs = _RiddleLevelConfig?.GetPlots();
 
         if (_RiddleTriggerConfig != null)
         {
